@@ -505,7 +505,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	/// <summary>
 	/// Represents a collection of <see cref="NodeBinding"/> objects.
 	/// </summary>
-	public sealed class NodeBindingCollection : StateManagedCollection
+	public class NodeBindingCollection : StateManagedCollection
 	{
 		#region Private Members
 		private NodeBinding _defaultBinding;

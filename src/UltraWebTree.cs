@@ -1466,7 +1466,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private NavRendererBase getRenderer()
 		{
-			if (this.Site == null || (this.Site != null && this.Site.DesignMode))
+			if (this.Site != null && this.Site.DesignMode)
 			{
 				renderer = new RenderDhtmlTree(rp);
 				return renderer;

@@ -16,7 +16,6 @@ using Infragistics.WebUI.Design;
 using Infragistics.WebUI.Shared;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
-using Infragistics.WebUI.Data.DataBinding;
 
 #endregion
 
@@ -40,7 +39,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private Infragistics.WebUI.Shared.Style style;
 
-        private bool IsTrackingViewState;
+        internal bool IsTrackingViewState;
         /// <summary>
         /// State on this Control's contents.
         /// </summary>
@@ -1126,6 +1125,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
         }
 
         void IStateManager.TrackViewState() 
+        {
+            TrackViewState();
+        }
+
+        internal void TrackViewState() 
         {
             IsTrackingViewState = true;
 

@@ -30,7 +30,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private string hoverItemClass = null;
 				
 		internal bool enhancedRendering = false;
-		internal TopItemSpacing topItemSpacing = null;
+		internal TopItemSpacing topItemSpacing = TopItemSpacing.Auto;
 
 		private Style topLevelHoverItemStyle = null;
 		private Style headerStyle = null;

@@ -51,7 +51,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private int[] levelCounters = new int[30];
 		 internal static string SubMenuImageDefault = "Infragistics.WebUI.UltraWebNavigator.Img.ig_menutri.gif";
 		 internal static string ScrollImageTopDefault = "Infragistics.WebUI.UltraWebNavigator.Img.igmenu_scrollup.gif";
-		 internal static string ScrollImageTopDisabledDefault = "Infragistics.WebUI.UltraWebNavigator.IMG.igmenu_scrollup_disabled.gif";
+		 internal static string ScrollImageTopDisabledDefault = "Infragistics.WebUI.UltraWebNavigator.Img.igmenu_scrollup_disabled.gif";
 		 internal static string ScrollImageBottomDefault = "Infragistics.WebUI.UltraWebNavigator.Img.igmenu_scrolldown.gif";
 		 internal static string ScrollImageBottomDisabledDefault = "Infragistics.WebUI.UltraWebNavigator.Img.igmenu_scrolldown_disabled.gif";
 		 internal string JavaScriptFileNameDefault = "Infragistics.WebUI.UltraWebNavigator.js.ig_webmenu.js";
@@ -2181,7 +2181,7 @@ DefaultValue("")
 		private NavRendererBase getRenderer() 
 	{
 		// In the designer always render the DHTML menu.
-		if ( this.Site == null || ( this.Site != null && this.Site.DesignMode ) )
+		if ( this.Site != null && this.Site.DesignMode )
 		{
 			if (this.EnhancedRendering == true)
 			{

@@ -97,6 +97,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		}
 
 		/// <summary>
+		/// Adds a copy of a control style (as the presets build them) to the Styles collection.
+		/// </summary>
+		public void Add( Infragistics.WebUI.Shared.Style style )
+		{
+			Style copy = new Style();
+			copy.CopyFrom(style);
+			Add(copy);
+		}
+
+		/// <summary>
 		/// Remove Style
 		/// </summary>
 		/// <param name="key"></param>

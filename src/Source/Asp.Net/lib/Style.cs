@@ -18,6 +18,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
         }
 
+		/// <summary>
+		/// Constructor that starts tracking view state when asked.
+		/// </summary>
+		public Style(bool isTrackingViewState) : base(isTrackingViewState)
+		{
+		}
+
 
 
 

@@ -4,8 +4,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	using System.Web;
 	using System.Text;
 	using Infragistics.WebUI.Shared;
-	using Infragistics.WebUI.UltraWebTree;
-	using Infragistics.WebUI.UltraWebTree.Design;
 
 
 	public abstract class MenuRendererBase : NavRendererBase 

@@ -16,6 +16,7 @@ using Cursors = Infragistics.WebUI.Shared.Cursors;
 #endregion
 
 namespace Infragistics.WebUI.UltraWebNavigator.Design {
+	using Style = Infragistics.WebUI.Shared.Style;
 	/// <summary>
 	/// This class includes the methods for the preset symantics  
 	/// and implementation

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Drawing;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.UltraWebNavigator;
-using Infragistics.WebUI.UltraWebUtilities;
 using Style = Infragistics.WebUI.Shared.Style;
 
 namespace Infragistics.WebUI.UltraWebNavigator

@@ -1,9 +1,7 @@
 #region Using directives
 
 using System;
-using Infragistics.ComponentModel;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.Misc;
 using System.Data;
 using System.IO;
 using System.Web.UI;

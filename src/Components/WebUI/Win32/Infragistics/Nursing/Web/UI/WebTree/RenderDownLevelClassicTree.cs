@@ -1,8 +1,6 @@
 #region Using directives
 
-using Infragistics.ComponentModel;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.Misc;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections;

@@ -3,7 +3,6 @@
 using Infragistics.WebUI.Shared;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.WebUI.Misc;
 using Infragistics.WebUI.Shared.Util;
 
 #endregion Using directives

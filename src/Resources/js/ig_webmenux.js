@@ -1,0 +1,1 @@
+ig_webmenu.js
