@@ -31,6 +31,12 @@ function igmenu_initMenu(name)
 			if (igmenu_menuOf(l[i]) == m)
 				igmenu_attach(l[i]);
 	}
+	else
+	{
+		// keys on the focused top table itself (the items carry their own handlers)
+		m.main.addEventListener("keydown", function (e) { if (e.target == m.main) igmenu_kbMD(m.main, e); });
+		m.main.addEventListener("keyup", function (e) { if (e.target == m.main) igmenu_kbNav(m.main, e); });
+	}
 	igmenu_fire(m, 0, [name]);
 }
 
@@ -361,7 +367,10 @@ function igmenu_kbNav(el, e)
 {
 	var m = igmenu_menuOf(el), it = igmenu_item(e.target) || m.cur, k = e.keyCode, row, l, i, next, o;
 	if (k == 27)
-		return igmenu_closeAll(m);
+	{
+		igmenu_closeAll(m);
+		return m.main.focus();
+	}
 	if (k < 37 || k > 40)
 		return;
 	if (!it)

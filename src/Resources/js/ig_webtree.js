@@ -193,10 +193,16 @@ function igtree_setState(t, id, name, value, orig)
 	igtree_writeState(t);
 }
 
-// Attribute values are decoded twice by the server (page, then UTF-7): send every other character as %uXXXX.
+// Attribute values are URL-decoded twice by the server, the second time as UTF-7: write the value
+// in UTF-7 (every character outside the direct set as its own +base64- run), then escape every byte.
 function igtree_escape(v)
 {
-	return String(v).replace(/[^A-Za-z0-9]/g, function (ch) { return "%u" + ("000" + ch.charCodeAt(0).toString(16)).slice(-4); });
+	var b = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/";
+	return String(v).replace(/[^A-Za-z0-9'(),.\/:? -]/g, function (ch)
+	{
+		var c = ch.charCodeAt(0);
+		return "+" + b.charAt(c >> 10) + b.charAt((c >> 4) & 63) + b.charAt((c & 15) << 2) + "-";
+	}).replace(/[^A-Za-z0-9]/g, function (ch) { return "%" + ch.charCodeAt(0).toString(16); });
 }
 
 function igtree_writeState(t)

@@ -155,7 +155,7 @@ namespace Infragistics.WebUI.Util.Serialization
 			object value = prop.GetValue(owner);
 			if (IsSimple(prop))
 			{
-				if (prop.IsReadOnly || !prop.ShouldSerializeValue(owner))
+				if (!HasValue(owner, prop, value))
 					return;
 				element.InnerText = prop.Converter.ConvertToInvariantString(value);
 				parent.AppendChild(element);
@@ -172,6 +172,16 @@ namespace Infragistics.WebUI.Util.Serialization
 			}
 			if (element.HasChildNodes)
 				parent.AppendChild(element);
+		}
+
+		// Whether a simple property holds a value worth writing: set, and not its default.
+		private static bool HasValue(object owner, PropertyDescriptor prop, object value)
+		{
+			if (prop.IsReadOnly || value == null || !prop.ShouldSerializeValue(owner))
+				return false;
+			if (value.GetType().IsValueType && prop.Attributes[typeof(DefaultValueAttribute)] == null)
+				return !value.Equals(Activator.CreateInstance(value.GetType()));
+			return prop.Converter.ConvertToInvariantString(value).Length > 0;
 		}
 
 		private static void WriteObject(XmlElement element, object value)
@@ -240,8 +250,23 @@ namespace Infragistics.WebUI.Util.Serialization
 		{
 			if (IsSimple(prop))
 			{
-				if (!prop.IsReadOnly && prop.CanResetValue(owner))
-					prop.ResetValue(owner);
+				if (prop.IsReadOnly)
+					return;
+				// A default given as a string (e.g. DefaultValue("Default") on an enum) goes through the converter.
+				DefaultValueAttribute def = (DefaultValueAttribute)prop.Attributes[typeof(DefaultValueAttribute)];
+				if (def == null)
+				{
+					if (prop.CanResetValue(owner))
+						prop.ResetValue(owner);
+				}
+				else if (def.Value is string && prop.PropertyType != typeof(string))
+				{
+					prop.SetValue(owner, prop.Converter.ConvertFromInvariantString((string)def.Value));
+				}
+				else
+				{
+					prop.SetValue(owner, def.Value);
+				}
 				return;
 			}
 			object value = prop.GetValue(owner);

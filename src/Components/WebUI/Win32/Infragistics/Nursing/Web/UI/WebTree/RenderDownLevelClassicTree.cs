@@ -99,7 +99,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				style = writeStyles(node.Style, "", imageDirectory);
 			if (style.Length > 0)
 				w("style=\"" + style + "\"");
-			w("");
+			w(">");
 			if (this.rp.LoadOnDemand != LoadOnDemand.None && node.FirstNode == null && node.ShowExpand)
 			{
 				WriteLineLevelImage(node, _level);

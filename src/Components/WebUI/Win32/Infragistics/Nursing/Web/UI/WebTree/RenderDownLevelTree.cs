@@ -13,7 +13,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 	{
 		public RenderDownLevelTree( RenderProps rp ) : base(rp)
 		{
-			if ( rp.ExpandImage == null )
+			if ( rp.ExpandImage == null || rp.ExpandImage.Length == 0 )
 				rp.ExpandImage = UltraWebTree.TreeExpandImage;
 			if ( rp.CollapseImage == null )
 				rp.CollapseImage = UltraWebTree.TreeCollapseImage;
@@ -31,7 +31,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				style = writeStyles(node.Style, "", imageDirectory);
 			if (style.Length > 0)
 				w("style=\"" + style + "\"");
-			w("");
+			w(">");
 			if (this.rp.LoadOnDemand != LoadOnDemand.None && node.FirstNode == null && node.ShowExpand)
 			{
 				WriteLineLevelImage(node, _level);
@@ -95,7 +95,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected string WriteExpandImage( Node node )
 		{
 			string img = "";
-			if (this.rp.LoadOnDemand == LoadOnDemand.None)
+			if (this.rp.LoadOnDemand == LoadOnDemand.None || this.rp.LoadOnDemand == LoadOnDemand.NotSet)
 			{
 				img += "<a href=\"javascript:__doPostBack('" + rp.UniqueID + "','";
 				img += rp.Name + IDFromNode(node);
