@@ -2,7 +2,7 @@
 <%@ Import Namespace="Infragistics.WebUI.UltraWebNavigator" %>
 <script runat="server">
 	void Show(string what) { Msg.Text = what; }
-	void Tree_NodeClicked(object sender, WebTreeNodeEventArgs e) { Show("NodeClicked: " + e.Node.Text + ", selected: " + Tree1.SelectedNode.Text); }
+	void Tree_NodeClicked(object sender, WebTreeNodeEventArgs e) { Show("NodeClicked: " + e.Node.Text + ", selected: " + ((UltraWebTree)sender).SelectedNode.Text); }
 	void Tree_NodeExpanded(object sender, WebTreeNodeEventArgs e) { Show("NodeExpanded: " + e.Node.Text); }
 	void Tree_NodeCollapsed(object sender, WebTreeNodeEventArgs e) { Show("NodeCollapsed: " + e.Node.Text); }
 	void Tree_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { Show("NodeChecked: " + e.Node.Text + " = " + e.Node.Checked); }

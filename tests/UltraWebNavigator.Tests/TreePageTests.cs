@@ -1,0 +1,61 @@
+using Xunit;
+
+namespace UltraWebNavigator.Tests
+{
+	// Server-side jobs of the tree on Default.aspx (down-level rendering, as for today's browsers).
+	public class TreePageTests
+	{
+		[Fact]
+		public void DeclaredNodesRenderHierarchicalAndClassic()
+		{
+			PageClient page = new PageClient("Default.aspx");
+			Assert.Contains(">Fruit<", page.Html);
+			Assert.Contains(">Leek<", page.Html);
+			Assert.DoesNotContain(">Apple<", page.Html);
+			Assert.Contains("__doPostBack('Tree1','Tree1_1:Expand')", page.Html);
+			Assert.Contains("__doPostBack('Tree2','Tree2_1:Expand')", page.Html);
+			Assert.Contains(">Animals<", page.Html);
+			Assert.Contains("class=\"TopNode\"", page.Html);
+		}
+
+		[Fact]
+		public void NodeLinkRaisesNodeClickedAndSelectsTheNode()
+		{
+			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_2_1:Clicked");
+			Assert.Equal("NodeClicked: Leek, selected: Leek", page.Message);
+		}
+
+		[Fact]
+		public void ExpandAndCollapseImagesRaiseTheirEventsAndTheStateSurvives()
+		{
+			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_1:Expand");
+			Assert.Equal("NodeExpanded: Fruit", page.Message);
+			Assert.Contains(">Apple<", page.Html);
+			page.PostBack("Tree2", "Tree2_1:Expand");
+			Assert.Contains(">Apple<", page.Html);
+			Assert.Contains(">Cat<", page.Html);
+			page.PostBack("Tree1", "Tree1_1:Collapse");
+			Assert.Equal("NodeCollapsed: Fruit", page.Message);
+			Assert.DoesNotContain(">Apple<", page.Html);
+		}
+
+		[Fact]
+		public void CheckBoxRaisesNodeCheckedAndStaysChecked()
+		{
+			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_2_1:Checked");
+			Assert.Equal("NodeChecked: Leek = True", page.Message);
+			page.PostBack("Tree1", "Tree1_1:Clicked");
+			Assert.Contains("<input type=checkbox igchk='1' class='igt_align' checked>", page.Html);
+		}
+
+		[Fact]
+		public void ManualLoadOnDemandRaisesDemandLoadAndRendersTheNewChildren()
+		{
+			PageClient page = new PageClient("Default.aspx").PostBack("Tree3", "Tree3_1:DemandLoad");
+			Assert.Equal("DemandLoad: Remote", page.Message);
+			Assert.Contains(">Remote child 2<", page.Html);
+			page.PostBack("Tree3", "Tree3_1_2:Clicked");
+			Assert.Equal("NodeClicked: Remote child 2, selected: Remote child 2", page.Message);
+		}
+	}
+}
