@@ -17,7 +17,7 @@
 	}
 </script>
 <html>
-<head><title>Up-level tree</title>
+<head><meta charset="utf-8" /><title>Up-level tree</title>
 <script type="text/javascript">
 	// Client-side events of the tree.
 	function UpTree_NodeChecked(treeId, nodeId, bChecked) { document.getElementById("ClientLog").innerHTML += "NodeChecked:" + nodeId + ":" + bChecked + "; "; }
@@ -25,9 +25,10 @@
 </script>
 </head>
 <body><form id="form1" runat="server">
-<p>Up-level (DHTML) tree: expands, selects, checks and edits (double-click) on the client; a click on a node posts back
-(NodeClicked); the other changes reach the server with the next postback. "Load on demand" fills its children by a
-smart callback. <a href="Default.aspx">Down-level tree</a></p>
+<p>Up-level (DHTML) tree: expands, collapses, checks, selects (arrow keys) and edits (F2 on the selected node) on the
+client; a click on a node posts back (NodeClicked), dragging a node onto another too (NodeDropped); the other changes
+reach the server with the next postback. "Load on demand" gets its children by a smart callback.
+<a href="Default.aspx">Down-level tree</a></p>
 <ignav:UltraWebTree ID="UpTree" runat="server" BrowserTarget="UpLevel" CheckBoxes="true" Editable="true"
 	LoadOnDemand="ManualSmartCallbacks" AllowDrag="true" AllowDrop="true"
 	OnNodeClicked="Tree_NodeClicked" OnNodeExpanded="Tree_NodeExpanded" OnNodeCollapsed="Tree_NodeCollapsed"

@@ -476,7 +476,6 @@ function igtree_endedit(accept)
 		changed = true;
 	}
 	igtree_fireEvent(t, 1, t.Id, id);
-	t.Element.focus();
 	if (changed && t.Events[1][1])
 		igtree_postBack(t, "");
 }
@@ -491,6 +490,7 @@ function igtree_editKeyDown(e, name)
 	{
 		e.preventDefault();
 		igtree_endedit(e.keyCode == 13);
+		ed.t.Element.focus();
 	}
 }
 

@@ -1,0 +1,85 @@
+// Menus in headless Chromium: the up-level ones of example/Menus.aspx (a horizontal ig_webmenu.js menu and a vertical
+// enhanced one) and the down-level one of example/Default.aspx (HierMenus arrays shown by stubs/HM_Loader.js).
+const { test, before, after } = require('node:test');
+const assert = require('node:assert');
+const { chromium } = require('playwright-core');
+
+const BASE_URL = process.env.BASE_URL || 'http://127.0.0.1:8080/';
+let browser;
+
+before(async () => {
+	browser = await chromium.launch({
+		executablePath: '/usr/bin/chromium',
+		args: ['--headless', '--no-sandbox', '--disable-gpu', '--disable-quic', '--no-first-run',
+			'--disable-background-networking', '--disable-component-update', '--disable-sync'],
+	});
+});
+
+after(async () => {
+	await browser.close();
+});
+
+async function open() {
+	const page = await browser.newPage();
+	page.on('dialog', (d) => d.dismiss()); // the trial alert
+	await page.goto(new URL('Menus.aspx', BASE_URL).href);
+	await page.waitForFunction(() => window.igmenu_m && igmenu_m.UpMenu && igmenu_m.XMenu);
+	return page;
+}
+
+const visible = (page, sel) => page.isVisible(sel);
+
+test('hovering an item opens its sub-menu in both up-level menus', async () => {
+	const page = await open();
+	assert.strictEqual(await visible(page, '#UpMenu_2M'), false);
+	await page.hover('#UpMenu_2');
+	assert.strictEqual(await visible(page, '#UpMenu_2M'), true);
+	await page.hover('#UpMenu_2_2');
+	assert.strictEqual(await visible(page, '#UpMenu_2_2M'), true);
+	assert.strictEqual(await visible(page, '#XMenu_1M'), false);
+	await page.hover('#XMenu_1');
+	assert.strictEqual(await visible(page, '#XMenu_1M'), true);
+	await page.close();
+});
+
+test('a click on a sub-item raises MenuItemClicked', async () => {
+	const page = await open();
+	await page.hover('#UpMenu_1');
+	await Promise.all([page.waitForNavigation(), page.click('#UpMenu_1_2')]);
+	assert.match(await page.textContent('#Events'), /UpMenu MenuItemClicked:Save/);
+	await page.hover('#XMenu_1');
+	await Promise.all([page.waitForNavigation(), page.click('#XMenu_1_2')]);
+	assert.match(await page.textContent('#Events'), /XMenu MenuItemClicked:Green/);
+	await page.close();
+});
+
+test('a check item raises MenuItemChecked and stays checked over the next postback', async () => {
+	const page = await open();
+	await page.hover('#UpMenu_2');
+	await Promise.all([page.waitForNavigation(), page.click('#UpMenu_2_1')]);
+	assert.match(await page.textContent('#Events'), /UpMenu MenuItemChecked:Status bar/);
+	assert.strictEqual(await page.getAttribute('#UpMenu_2_1', 'igChk'), '1');
+	await Promise.all([page.waitForNavigation(), page.click('#Post')]);
+	assert.strictEqual(await page.getAttribute('#UpMenu_2_1', 'igChk'), '1');
+	await page.close();
+});
+
+test('a client-side event handler runs', async () => {
+	const page = await open();
+	await page.hover('#UpMenu_1');
+	assert.match(await page.textContent('#ClientLog'), /SubMenuDisplay:UpMenu_1;/);
+	await page.evaluate(() => { window.__doPostBack = () => {}; });
+	await page.click('#XMenu_1 [igtxt]');
+	assert.match(await page.textContent('#ClientLog'), /ItemClick:XMenu_1;/);
+	await page.close();
+});
+
+test('the down-level menu opens on hover and a click on a sub-item raises MenuItemClicked', async () => {
+	const page = await browser.newPage();
+	page.on('dialog', (d) => d.dismiss());
+	await page.goto(new URL('Default.aspx', BASE_URL).href);
+	await page.hover('a:text-is("File")');
+	await Promise.all([page.waitForNavigation(), page.click('a:text-is("Open")')]);
+	assert.match(await page.textContent('#Msg'), /MenuItemClicked: Open/);
+	await page.close();
+});
