@@ -16,6 +16,7 @@
 	void Menu_ItemClicked(object sender, WebMenuItemEventArgs e) { Show("MenuItemClicked: " + e.Item.Text); }
 </script>
 <html><head><title>UltraWebNavigator example</title></head><body><form id="form1" runat="server">
+<div style="height:30px"></div>
 <p><a href="UpLevelTree.aspx">Up-level tree</a> | <a href="Menus.aspx">Up-level and enhanced menus</a> | <a href="Data.aspx">Data binding</a></p>
 <p><asp:Label ID="Msg" runat="server" /></p>
 

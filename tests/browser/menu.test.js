@@ -1,31 +1,10 @@
 // Menus in headless Chromium: the up-level ones of example/Menus.aspx (a horizontal ig_webmenu.js menu and a vertical
 // enhanced one) and the down-level one of example/Default.aspx (HierMenus arrays shown by stubs/HM_Loader.js).
-const { test, before, after } = require('node:test');
+const { test } = require('node:test');
 const assert = require('node:assert');
-const { chromium } = require('playwright-core');
+const { openPage } = require('./site');
 
-const BASE_URL = process.env.BASE_URL || 'http://127.0.0.1:8080/';
-let browser;
-
-before(async () => {
-	browser = await chromium.launch({
-		executablePath: '/usr/bin/chromium',
-		args: ['--headless', '--no-sandbox', '--disable-gpu', '--disable-quic', '--no-first-run',
-			'--disable-background-networking', '--disable-component-update', '--disable-sync'],
-	});
-});
-
-after(async () => {
-	await browser.close();
-});
-
-async function open() {
-	const page = await browser.newPage();
-	page.on('dialog', (d) => d.dismiss()); // the trial alert
-	await page.goto(new URL('Menus.aspx', BASE_URL).href);
-	await page.waitForFunction(() => window.igmenu_m && igmenu_m.UpMenu && igmenu_m.XMenu);
-	return page;
-}
+const open = () => openPage('Menus.aspx', () => window.igmenu_m && igmenu_m.UpMenu && igmenu_m.XMenu);
 
 const visible = (page, sel) => page.isVisible(sel);
 
@@ -37,6 +16,8 @@ test('hovering an item opens its sub-menu in both up-level menus', async () => {
 	await page.hover('#UpMenu_2_2');
 	assert.strictEqual(await visible(page, '#UpMenu_2_2M'), true);
 	assert.strictEqual(await visible(page, '#XMenu_1M'), false);
+	await page.mouse.move(600, 600); // the pointer leaves: the open sub-menus close
+	await page.waitForSelector('#UpMenu_2M', { state: 'hidden' });
 	await page.hover('#XMenu_1');
 	assert.strictEqual(await visible(page, '#XMenu_1M'), true);
 	await page.close();
@@ -75,9 +56,7 @@ test('a client-side event handler runs', async () => {
 });
 
 test('the down-level menu opens on hover and a click on a sub-item raises MenuItemClicked', async () => {
-	const page = await browser.newPage();
-	page.on('dialog', (d) => d.dismiss());
-	await page.goto(new URL('Default.aspx', BASE_URL).href);
+	const page = await openPage('Default.aspx');
 	await page.hover('a:text-is("File")');
 	await Promise.all([page.waitForNavigation(), page.click('a:text-is("Open")')]);
 	assert.match(await page.textContent('#Msg'), /MenuItemClicked: Open/);

@@ -1,30 +1,9 @@
 // Up-level tree (example/UpLevelTree.aspx, ig_webtree.js + ig_shared.js) in headless Chromium.
-const { test, before, after } = require('node:test');
+const { test } = require('node:test');
 const assert = require('node:assert');
-const { chromium } = require('playwright-core');
+const { openPage } = require('./site');
 
-const BASE_URL = process.env.BASE_URL || 'http://127.0.0.1:8080/';
-let browser;
-
-before(async () => {
-	browser = await chromium.launch({
-		executablePath: '/usr/bin/chromium',
-		args: ['--headless', '--no-sandbox', '--disable-gpu', '--disable-quic', '--no-first-run',
-			'--disable-background-networking', '--disable-component-update', '--disable-sync'],
-	});
-});
-
-after(async () => {
-	await browser.close();
-});
-
-async function open() {
-	const page = await browser.newPage();
-	page.on('dialog', (d) => d.dismiss()); // the trial alert
-	await page.goto(new URL('UpLevelTree.aspx', BASE_URL).href);
-	await page.waitForFunction(() => window.oUpTree);
-	return page;
-}
+const open = () => openPage('UpLevelTree.aspx', () => window.oUpTree);
 
 const shown = (page, id) => page.evaluate((id) => document.getElementById(id).style.display != 'none', id);
 
