@@ -103,32 +103,7 @@ namespace Infragistics.WebUI.Shared
 		/// </summary>
 		public UltraProductInfo(string name, string registryPath, string productCode, Guid id, bool isSuite, ProductType productType, int majorVersion, int minorVersion)
 		{
-			Name = name;
-			RegistryPath = registryPath;
-			ProductCode = productCode;
-			Id = id;
-			IsSuite = isSuite;
-			ProductType = productType;
-			MajorVersion = majorVersion;
-			MinorVersion = minorVersion;
 		}
-
-		/// <summary>The product name.</summary>
-		public string Name { get; private set; }
-		/// <summary>The product's registry path.</summary>
-		public string RegistryPath { get; private set; }
-		/// <summary>The product code.</summary>
-		public string ProductCode { get; private set; }
-		/// <summary>The product id.</summary>
-		public Guid Id { get; private set; }
-		/// <summary>True for a suite.</summary>
-		public bool IsSuite { get; private set; }
-		/// <summary>The kind of product.</summary>
-		public ProductType ProductType { get; private set; }
-		/// <summary>The major version.</summary>
-		public int MajorVersion { get; private set; }
-		/// <summary>The minor version.</summary>
-		public int MinorVersion { get; private set; }
 	}
 
 	/// <summary>
