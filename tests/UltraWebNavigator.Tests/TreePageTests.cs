@@ -23,6 +23,8 @@ namespace UltraWebNavigator.Tests
 		{
 			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_2_1:Clicked");
 			Assert.Equal("NodeClicked: Leek, selected: Leek", page.Message);
+			page.PostBack("Tree1", "Tree1_1:Expand");
+			Assert.Contains("<font color='FFFFFF' size='2'  style=\"color:FFFFFF; background-color:000088; ", page.Html);
 		}
 
 		[Fact]
