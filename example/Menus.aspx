@@ -15,7 +15,7 @@
 </head>
 <body><form id="form1" runat="server">
 <p>Up-level (DHTML) menus: sub-menus open on hover; a click on an item posts back (MenuItemClicked), a check item
-toggles and posts back (MenuItemChecked). <a href="Default.aspx">Down-level menu and tree</a></p>
+toggles and posts back (MenuItemChecked); the popup menu opens on a right-click. <a href="Default.aspx">Down-level menu and tree</a></p>
 <p>Horizontal (ig_webmenu.js):</p>
 <ignav:UltraWebMenu ID="UpMenu" runat="server" BrowserTarget="UpLevel" WebMenuTarget="HorizontalMenu"
 	OnMenuItemClicked="Menu_Clicked" OnMenuItemChecked="Menu_Checked">
@@ -57,6 +57,24 @@ toggles and posts back (MenuItemChecked). <a href="Default.aspx">Down-level menu
 			</Items>
 		</ignav:Item>
 		<ignav:Item Text="Bold" CheckBox="True" />
+	</Items>
+</ignav:UltraWebMenu>
+<p>Popup (ig_webmenu.js): right-click the box below.</p>
+<div id="PopArea" oncontextmenu="igmenu_showMenu('PopMenu', event); return false;"
+	style="width:300px;height:80px;border:1px dashed gray;">Right-click here</div>
+<ignav:UltraWebMenu ID="PopMenu" runat="server" BrowserTarget="UpLevel" WebMenuTarget="PopupMenu"
+	OnMenuItemClicked="Menu_Clicked">
+	<IslandStyle BackColor="#F0F0F0" BorderColor="Gray" BorderStyle="Solid" BorderWidth="1px" />
+	<HoverItemStyle BackColor="DarkBlue" ForeColor="White" />
+	<Items>
+		<ignav:Item Text="Cut" />
+		<ignav:Item Text="Copy" />
+		<ignav:Item Text="Paste as">
+			<Items>
+				<ignav:Item Text="Text" />
+				<ignav:Item Text="Picture" />
+			</Items>
+		</ignav:Item>
 	</Items>
 </ignav:UltraWebMenu>
 <p><asp:Button ID="Post" runat="server" Text="Post back" /></p>

@@ -1,10 +1,10 @@
-// Menus in headless Chromium: the up-level ones of example/Menus.aspx (a horizontal ig_webmenu.js menu and a vertical
-// enhanced one) and the down-level one of example/Default.aspx (HierMenus arrays shown by stubs/HM_Loader.js).
+// Menus in headless Chromium: the up-level ones of example/Menus.aspx (a horizontal ig_webmenu.js menu, a vertical
+// enhanced one and a popup) and the down-level one of example/Default.aspx (HierMenus arrays shown by stubs/HM_Loader.js).
 const { test } = require('node:test');
 const assert = require('node:assert');
 const { openPage } = require('./site');
 
-const open = () => openPage('Menus.aspx', () => window.igmenu_m && igmenu_m.UpMenu && igmenu_m.XMenu);
+const open = () => openPage('Menus.aspx', () => window.igmenu_m && igmenu_m.UpMenu && igmenu_m.XMenu && igmenu_m.PopMenu);
 
 const visible = (page, sel) => page.isVisible(sel);
 
@@ -52,6 +52,22 @@ test('a client-side event handler runs', async () => {
 	await page.evaluate(() => { window.__doPostBack = () => {}; });
 	await page.click('#XMenu_1 [igtxt]');
 	assert.match(await page.textContent('#ClientLog'), /ItemClick:XMenu_1;/);
+	await page.close();
+});
+
+test('a right-click shows the popup menu at the pointer; a click outside hides it, a sub-item raises MenuItemClicked', async () => {
+	const page = await open();
+	const area = await page.locator('#PopArea').boundingBox();
+	await page.mouse.click(area.x + 20, area.y + 30, { button: 'right' });
+	const box = await page.locator('#PopMenu_MainM').boundingBox();
+	assert.deepStrictEqual([box.x, box.y], [area.x + 20, area.y + 30]);
+	await page.mouse.click(600, 10);
+	assert.strictEqual(await visible(page, '#PopMenu_MainM'), false);
+	await page.click('#PopArea', { button: 'right' });
+	await page.hover('#PopMenu_3');
+	assert.strictEqual(await visible(page, '#PopMenu_3M'), true);
+	await Promise.all([page.waitForNavigation(), page.click('#PopMenu_3_2')]);
+	assert.match(await page.textContent('#Events'), /PopMenu MenuItemClicked:Picture/);
 	await page.close();
 });
 

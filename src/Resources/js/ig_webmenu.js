@@ -149,18 +149,24 @@ function igmenu_hover(m, it, noOpen)
 // raises SubMenuDisplay(menuId, itemId, true).
 function igmenu_open(m, it)
 {
-	var box = igmenu_box(document.getElementById(it.getAttribute("igChildId"))), r = it.getBoundingClientRect(), op, q, x, y;
+	var box = igmenu_box(document.getElementById(it.getAttribute("igChildId"))), r = it.getBoundingClientRect();
 	box.style.display = "";
 	if (m.p[1] == 1 && it.getAttribute("igTop"))
-	{
-		x = r.left;
-		y = r.bottom;
-	}
+		igmenu_place(box, r.left, r.bottom);
 	else
-	{
-		x = m.p[23] ? r.left - box.offsetWidth : r.right;
-		y = r.top;
-	}
+		igmenu_place(box, m.p[23] ? r.left - box.offsetWidth : r.right, r.top);
+	if (it.getAttribute("igTop"))
+		igmenu_cls(igmenu_cell(it), m.p[5], true);
+	m.open.push({ item: it, box: box });
+	igmenu_scroller(m, box);
+	igmenu_fire(m, 3, [m.n, it.id, true]);
+}
+
+// Shows a box at window coordinates x, y.
+function igmenu_place(box, x, y)
+{
+	var op, q;
+	box.style.display = "";
 	op = box.offsetParent;
 	if (op && op != document.body && op != document.documentElement)
 	{
@@ -176,11 +182,6 @@ function igmenu_open(m, it)
 	box.style.left = x + "px";
 	box.style.top = y + "px";
 	box.style.visibility = "visible";
-	if (it.getAttribute("igTop"))
-		igmenu_cls(igmenu_cell(it), m.p[5], true);
-	m.open.push({ item: it, box: box });
-	igmenu_scroller(m, box);
-	igmenu_fire(m, 3, [m.n, it.id, true]);
 }
 
 // Hides the open sub-menus from index i on.
@@ -207,6 +208,36 @@ function igmenu_closeAll(m)
 		igmenu_hov(m, m.cur, false);
 	m.cur = null;
 }
+
+// The page shows a popup menu (Menu[1] 3) with igmenu_showMenu, at page coordinates x, y when given, else at
+// the pointer of evnt; an item click, a mousedown outside it or Esc hides it again.
+function igmenu_showMenu(menuName, evnt, x, y)
+{
+	var m = igmenu_m[menuName];
+	igmenu_hideMenu(m);
+	igmenu_place(igmenu_box(m.main), x == null ? evnt.clientX : x - window.pageXOffset, y == null ? evnt.clientY : y - window.pageYOffset);
+}
+
+// Closes the open sub-menus; a popup menu hides itself too.
+function igmenu_hideMenu(m)
+{
+	var box = igmenu_box(m.main);
+	igmenu_closeAll(m);
+	if (m.p[1] == 3)
+	{
+		box.style.visibility = "hidden";
+		box.style.display = "none";
+	}
+}
+
+function igmenu_popDown(e)
+{
+	for (var k in igmenu_m)
+		if (igmenu_m[k].p[1] == 3 && (e.type == "keydown" ? e.keyCode == 27 : igmenu_menuOf(e.target) != igmenu_m[k]))
+			igmenu_hideMenu(igmenu_m[k]);
+}
+document.addEventListener("mousedown", igmenu_popDown);
+document.addEventListener("keydown", igmenu_popDown);
 
 // A sub-menu taller than the window scrolls: scroll images (Menu[19-22]) above and below its items.
 function igmenu_scroller(m, box)
@@ -281,7 +312,7 @@ function igmenu_click(m, it, target)
 		return;
 	}
 	igmenu_fire(m, 2, [m.n, id]);
-	igmenu_closeAll(m);
+	igmenu_hideMenu(m);
 	a = m.p[7] && it.querySelector("a[href]");
 	if (a)
 	{
