@@ -16,9 +16,9 @@
 		ds.Relations.Add("TeamPeople", teams.Columns["TeamId"], people.Columns["TeamId"]);
 		DataSetMenu.DataSource = ds;
 		DataSetMenu.DataMember = Request.QueryString["nomember"] == null ? "Teams" : "";
-		DataSetMenu.DataBind();
 		if (!IsPostBack)
 		{
+			DataSetMenu.DataBind();
 			FileTree.DataBind();
 			XslTree.DataBind();
 		}
@@ -47,7 +47,7 @@
 <h3>Tree from the site map</h3>
 <ignav:UltraWebTree ID="MapTree" runat="server" DataSourceID="MapSource" OnNodeBound="Tree_NodeBound" />
 <h3>Menu from an XmlDataSource</h3>
-<ignav:UltraWebMenu ID="XmlMenu" runat="server" DataSourceID="StaffSource" OnMenuItemBound="Menu_ItemBound" OnMenuItemClicked="Menu_ItemClicked">
+<ignav:UltraWebMenu ID="XmlMenu" runat="server" BrowserTarget="UpLevel" DataSourceID="StaffSource" OnMenuItemBound="Menu_ItemBound" OnMenuItemClicked="Menu_ItemClicked">
 	<DataBindings>
 		<ignav:ItemBinding DataMember="team" TextField="name" />
 		<ignav:ItemBinding DataMember="person" TextField="name" />

@@ -29,7 +29,7 @@
 </ignav:UltraWebMenu>
 
 <h3>Tree</h3>
-<ignav:UltraWebTree ID="Tree1" runat="server" CheckBoxes="true" OnNodeClicked="Tree_NodeClicked"
+<ignav:UltraWebTree ID="Tree1" runat="server" BrowserTarget="DownLevel" CheckBoxes="true" OnNodeClicked="Tree_NodeClicked"
 	OnNodeExpanded="Tree_NodeExpanded" OnNodeCollapsed="Tree_NodeCollapsed" OnNodeChecked="Tree_NodeChecked">
 	<Levels><ignav:Level Index="0" LevelClass="TopNode" /></Levels>
 	<NodeStyle ForeColor="Navy" />

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace UltraWebNavigator.Tests
@@ -17,12 +18,16 @@ namespace UltraWebNavigator.Tests
 		[Fact]
 		public void DataSourcesBindTreeNodesAndMenuItemsRaisingBoundEvents()
 		{
-			string message = new PageClient("Data.aspx").Message;
+			PageClient page = new PageClient("Data.aspx");
+			string message = page.Message;
 			Assert.Contains("NodeBound: Sales; NodeBound: Ann; NodeBound: Bob; NodeBound: Support; NodeBound: Cid;", message);
 			Assert.Contains("NodeBound: Home; NodeBound: Data;", message);
 			Assert.Contains("MenuItemBound: Sales; MenuItemBound: Ann;", message);
+			Assert.Matches("id='XmlMenu_2_1'[^<]*<td[^>]*>[^<]*<div[^>]*>Cid<", page.Html);
 			string arrays = PageClient.Get("HM_Arrays.js");
 			Assert.Contains("[\"Cid\",\"javascript:__doPostBack('DataSetMenu', 'DataSetMenu_2_1:MenuClick');\"", arrays);
+			Assert.Contains("MenuItemClicked: Cid", page.PostBack("DataSetMenu", "DataSetMenu_2_1:MenuClick").Message);
+			Assert.Single(Regex.Matches(PageClient.Get("HM_Arrays.js"), "\"Sales\""));
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace UltraWebNavigator.Tests
@@ -42,12 +43,19 @@ namespace UltraWebNavigator.Tests
 		}
 
 		[Fact]
-		public void CheckBoxRaisesNodeCheckedAndStaysChecked()
+		public void CheckBoxRaisesNodeCheckedAndStaysCheckedTillASecondClick()
 		{
-			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_2_1:Checked");
+			PageClient page = new PageClient("Default.aspx");
+			page.PostBack("Tree1", LeekCheckBoxArgument(page));
 			Assert.Equal("NodeChecked: Leek = True", page.Message);
-			page.PostBack("Tree1", "Tree1_1:Clicked");
-			Assert.Contains("<input type=checkbox igchk='1' class='igt_align' checked>", page.Html);
+			page.PostBack("Tree1", LeekCheckBoxArgument(page));
+			Assert.Equal("NodeChecked: Leek = False", page.Message);
+		}
+
+		// The postback argument of the onclick of Leek's rendered check box.
+		static string LeekCheckBoxArgument(PageClient page)
+		{
+			return Regex.Match(page.Html, @"<input type=checkbox[^>]*__doPostBack\('Tree1','(Tree1_2_1:\w+)'\)").Groups[1].Value;
 		}
 
 		[Fact]
