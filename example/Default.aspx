@@ -23,7 +23,9 @@
 <h3>Menu</h3>
 <ignav:UltraWebMenu ID="Menu1" runat="server" OnMenuItemClicked="Menu_ItemClicked">
 	<Items>
-		<ignav:Item Text="File"><Items><ignav:Item Text="Open" /><ignav:Item Text="Save" /></Items></ignav:Item>
+		<ignav:Item Text="File"><Items><ignav:Item Text="Open" /><ignav:Item Text="Save" /><ignav:Item Text="Save as" />
+			<ignav:Item Text="Close" /><ignav:Item Text="Print" /><ignav:Item Text="Print preview" /><ignav:Item Text="Page setup" />
+			<ignav:Item Text="Properties" /><ignav:Item Text="Send to" /><ignav:Item Text="Exit" /></Items></ignav:Item>
 		<ignav:Item Text="Help"><Items><ignav:Item Text="About" /></Items></ignav:Item>
 	</Items>
 </ignav:UltraWebMenu>
@@ -42,7 +44,7 @@
 <h3>Classic tree</h3>
 <ignav:UltraWebTree ID="Tree2" runat="server" WebTreeTarget="ClassicTree" OnNodeClicked="Tree_NodeClicked"
 	OnNodeExpanded="Tree_NodeExpanded" OnNodeCollapsed="Tree_NodeCollapsed">
-	<Nodes><ignav:Node Text="Animals"><Nodes><ignav:Node Text="Cat" /></Nodes></ignav:Node></Nodes>
+	<Nodes><ignav:Node Text="Animals"><Nodes><ignav:Node Text="Cat" /></Nodes></ignav:Node><ignav:Node Text="Dodo" Enabled="false" /></Nodes>
 </ignav:UltraWebTree>
 
 <h3>Load on demand</h3>

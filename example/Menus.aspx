@@ -56,6 +56,7 @@ toggles and posts back (MenuItemChecked); the popup menu opens on a right-click.
 				<ignav:Item Text="Green" />
 			</Items>
 		</ignav:Item>
+		<ignav:Item Separator="True" />
 		<ignav:Item Text="Bold" CheckBox="True" />
 	</Items>
 </ignav:UltraWebMenu>

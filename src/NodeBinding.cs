@@ -639,7 +639,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			//
 			if (selectedManualBinding == null && _defaultBinding != null)
 			{
-				if ((_defaultBinding.Depth != -1 || _defaultBinding.DataMember.Length != 0))
+				if ((_defaultBinding.Depth != -1 || _defaultBinding.DataMember.Length != 0) || !Contains(_defaultBinding))
 				{
 					GetDefaultBinding();
 				}

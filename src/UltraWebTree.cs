@@ -1928,17 +1928,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public void ReadXmlFile(string filename, bool bReadData, bool bReadStyles)
 		{
 			String tmpPath = "";
-			String curDirStr = "";
-
-			//	Save old dir
 
 			//	Get Document root
 			String subPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
 
-			curDirStr = System.IO.Directory.GetCurrentDirectory();
-			System.IO.Directory.SetCurrentDirectory(subPath);
-
-			tmpPath += filename;
+			tmpPath = System.IO.Path.Combine(subPath, filename);
 
 			try
 			{
@@ -1954,13 +1948,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{ 
 					throw new System.Exception(ex.Message);
 				}
-			}
-
-			
-			//	Set back old dir
-			if (curDirStr.Length > 0)
-			{
-				System.IO.Directory.SetCurrentDirectory (curDirStr);
 			}
 		}
 
@@ -2027,15 +2014,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.Nodes.Clear();
 			string subPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
 
-			string curDirStr = System.IO.Directory.GetCurrentDirectory();
-			System.IO.Directory.SetCurrentDirectory(subPath);
-
 			XmlRead xmlRd = new XmlRead ();
 			
-			xmlRd.TransformXmlDocIn(xslFile, dataUrl, this.rp.projectProps, this.rp);
-		
-			//	Set back old dir
-			System.IO.Directory.SetCurrentDirectory(curDirStr);
+			xmlRd.TransformXmlDocIn(System.IO.Path.Combine(subPath, xslFile), System.IO.Path.Combine(subPath, dataUrl), this.rp.projectProps, this.rp);
 		}
 
 
@@ -2051,15 +2032,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			string subPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
 
-			string curDirStr = System.IO.Directory.GetCurrentDirectory();
-			System.IO.Directory.SetCurrentDirectory(subPath);
-		
-			XmlTextWriter xmlWriter = new XmlTextWriter(fileName, System.Text.Encoding.UTF8);
+			XmlTextWriter xmlWriter = new XmlTextWriter(System.IO.Path.Combine(subPath, fileName), System.Text.Encoding.UTF8);
 
 			WriteXmlText(xmlWriter, bWriteData, bWriteStyles);
 	
-			//	Set back old dir
-			System.IO.Directory.SetCurrentDirectory(curDirStr);
 			xmlWriter.Close();
 
 

@@ -135,5 +135,20 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal(new[] { "Sales", "Ann", "Bob", "Support", "Ann" }, bound.ToArray());
 			Assert.Equal("Bob", menu.Items[0].Items[1].Text);
 		}
+
+		[Fact]
+		public void RemovedDefaultBindingNoLongerAppliesToUnmatchedNodes()
+		{
+			UltraWebTree tree = new UltraWebTree();
+			NodeBinding all = new NodeBinding();
+			all.TextField = "name";
+			tree.DataBindings.Add(all);
+			tree.DataSource = new System.Web.UI.WebControls.XmlDataSource { Data = "<staff><team name='Sales'/></staff>", XPath = "/staff/team", EnableCaching = false };
+			tree.DataBind();
+			Assert.Equal("Sales", tree.Nodes[0].Text);
+			tree.DataBindings.Remove(all);
+			tree.DataBind();
+			Assert.Equal("team", tree.Nodes[0].Text);
+		}
 	}
 }

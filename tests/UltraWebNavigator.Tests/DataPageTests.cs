@@ -41,7 +41,9 @@ namespace UltraWebNavigator.Tests
 		{
 			PageClient page = new PageClient("Default.aspx");
 			Assert.Contains("/ig_common/webnavigator31/HM_Loader.js", page.Html);
-			Assert.Contains("[\"Save\",\"javascript:__doPostBack('Menu1', 'Menu1_1_2:MenuClick');\"", PageClient.Get("HM_Arrays.js"));
+			string arrays = PageClient.Get("HM_Arrays.js");
+			Assert.Contains("[\"Save\",\"javascript:__doPostBack('Menu1', 'Menu1_1_2:MenuClick');\"", arrays);
+			Assert.Contains("[\"Exit\",\"javascript:__doPostBack('Menu1', 'Menu1_1_10:MenuClick');\"", arrays);
 			Assert.Equal("MenuItemClicked: Save", page.PostBack("Menu1", "Menu1_1_2:MenuClick").Message);
 		}
 	}

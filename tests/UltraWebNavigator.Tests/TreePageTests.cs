@@ -16,6 +16,7 @@ namespace UltraWebNavigator.Tests
 			Assert.Contains("__doPostBack('Tree1','Tree1_1:Expand')", page.Html);
 			Assert.Contains("__doPostBack('Tree2','Tree2_1:Expand')", page.Html);
 			Assert.Contains(">Animals<", page.Html);
+			Assert.Matches("<a [^<>]*><font color='C0C0C0'[^>]*>Dodo<", page.Html);
 			Assert.Contains("class=\"TopNode\"", page.Html);
 		}
 

@@ -20,6 +20,9 @@ test('hovering an item opens its sub-menu in both up-level menus', async () => {
 	await page.waitForSelector('#UpMenu_2M', { state: 'hidden' });
 	await page.hover('#XMenu_1');
 	assert.strictEqual(await visible(page, '#XMenu_1M'), true);
+	// the item below the separator starts a row of its own
+	const bold = await page.locator('#XMenu_3').boundingBox(), colours = await page.locator('#XMenu_1').boundingBox();
+	assert.strictEqual(bold.x, colours.x);
 	await page.close();
 });
 

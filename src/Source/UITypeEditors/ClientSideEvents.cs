@@ -587,6 +587,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			NodeCollapse="" ; 
 			NodeExpand="" ; 
 			DemandLoad="" ; 
+			DragStart="" ; 
+			Drag="" ; 
+			Drop="" ; 
+			DragEnd="" ; 
+			DragEnter="" ; 
+			DragLeave="" ; 
+			DragOver="" ; 
 		}
 		#endregion
 
@@ -615,7 +622,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.NodeCollapse = passin.NodeCollapse;
 			this.NodeExpand = passin.NodeExpand;
 			this.DemandLoad = passin.DemandLoad;
-			return passin;
+			this.DragStart = passin.DragStart;
+			this.Drag = passin.Drag;
+			this.Drop = passin.Drop;
+			this.DragEnd = passin.DragEnd;
+			this.DragEnter = passin.DragEnter;
+			this.DragLeave = passin.DragLeave;
+			this.DragOver = passin.DragOver;
+			return this;
 		}
 
 		/// <summary>
@@ -642,7 +656,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if ( passin.NodeCollapse != null ) this.NodeCollapse = passin.NodeCollapse;
 			if ( passin.NodeExpand != null ) this.NodeExpand = passin.NodeExpand;
 			if ( passin.DemandLoad != null ) this.DemandLoad = passin.DemandLoad;
-			return passin;
+			if ( passin.DragStart != null ) this.DragStart = passin.DragStart;
+			if ( passin.Drag != null ) this.Drag = passin.Drag;
+			if ( passin.Drop != null ) this.Drop = passin.Drop;
+			if ( passin.DragEnd != null ) this.DragEnd = passin.DragEnd;
+			if ( passin.DragEnter != null ) this.DragEnter = passin.DragEnter;
+			if ( passin.DragLeave != null ) this.DragLeave = passin.DragLeave;
+			if ( passin.DragOver != null ) this.DragOver = passin.DragOver;
+			return this;
 		}
 		#endregion
 

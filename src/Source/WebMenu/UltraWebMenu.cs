@@ -2017,9 +2017,7 @@ DefaultValue("")
 		{
 			string dataUrlString = "";
 			string tmpPath = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string startPath = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory( tmpPath );
-			dataUrlString += filename;
+			dataUrlString = Path.Combine( tmpPath, filename );
 			//file open
 			int rtValue = -1;
 			try 
@@ -2035,11 +2033,6 @@ DefaultValue("")
 				{
 					throw e;
 				}
-			}
-			
-			if( startPath.Length > 0 )
-			{
-				Directory.SetCurrentDirectory( startPath );
 			}
 			return rtValue;
 		}
@@ -2068,11 +2061,8 @@ DefaultValue("")
 			this.Items.Clear();
 
 			string tmpPath = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string startPath = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(tmpPath);
 			XmlRead f = new XmlRead();
-			f.TransformXmlDocIn( xslFile, dataUrl, rp.projectProps, this.rp);
-			Directory.SetCurrentDirectory(startPath);
+			f.TransformXmlDocIn( Path.Combine(tmpPath, xslFile), Path.Combine(tmpPath, dataUrl), rp.projectProps, this.rp);
 		}
 		#endregion // TransformXmlFileIn
 		#region Find(string, bool) == Find(bool, string)

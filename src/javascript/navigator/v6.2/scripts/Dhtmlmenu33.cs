@@ -376,7 +376,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             w("");            
             w("</table>");
-            w("</td");
+            w("</td>");
 
             w("");
         }

@@ -576,7 +576,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			get	
 			{
                 object o = this.ViewState["Enabled"];
-                return (o == null || !(bool)o) ? false : (bool)o;
+                return (o == null) ? true : (bool)o;
 			}
 			set
 			{

@@ -73,17 +73,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				i = n.Index + 1;
 				sVal = sVal + "_" + i.ToString();
 			}
-			// reverse the number
+			// reverse the order of the numbers
 			sVal += "_";
-			char[] cOr = sVal.ToCharArray();
-			char[] cNew = sVal.ToCharArray();
-			int ii = 0;
-			for ( int j=cOr.Length-1; j>=0; j-- )
-			{
-				cNew[ii] = cOr[j];
-				ii++;
-			}
-			return (new string (cNew));
+			string[] cNew = sVal.Split('_');
+			Array.Reverse(cNew);
+			return string.Join("_", cNew);
 		}
 
 		private void RenderIsland( Items nodes, string name, int level)

@@ -124,6 +124,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			writeCssClass(node);
 			if (node.Enabled)
 				w(" href=\"javascript:__doPostBack('" + rp.UniqueID + "','" + rp.Name + IDFromNode(node) + ":Clicked');\">");
+			else
+				w(">");
 
 			WriteNodeStyles(node, _level);
 			w(WriteNodeText(node));
