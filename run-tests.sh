@@ -10,7 +10,7 @@ trap './start-example.sh stop >/dev/null 2>&1' EXIT
 passed=0; failed=0
 dotnet build tests/UltraWebNavigator.Tests -c Release -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-mono "$runner" tests/UltraWebNavigator.Tests/bin/Release/net48/UltraWebNavigator.Tests.dll -noshadow | tee /tmp/xunit.out
+mono "$runner" tests/UltraWebNavigator.Tests/bin/Release/net48/UltraWebNavigator.Tests.dll -noshadow -noappdomain | tee /tmp/xunit.out
 line=$(grep -E 'Total: [0-9]+' /tmp/xunit.out | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); fail=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$line")
 err=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line"); skip=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
