@@ -20,14 +20,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					return false;
 				string[] tokens = adds.Split(new char[] {'|'});
 				string val = null;
-				string flag = null;
+				string expandedFlag = null;
 				if (tokens.Length == 2)
 				{
 					val = tokens[0];
-					flag = tokens[1];
+					expandedFlag = tokens[1];
 				}
 				Node node = new Node(val, (Style)null);
-				if (flag == "1")
+				if (expandedFlag == "1")
 					node.Expanded = true;
 				else
 					node.Expanded = false;
@@ -45,12 +45,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				}
 				else if (arrayList.Count < level)
 				{
-					int num = level - arrayList.Count;
+					int levelsUp = level - arrayList.Count;
 					Nodes tempNodes = nodes;
-					for (int j = 1; j <= num; j++)
+					for (int j = 1; j <= levelsUp; j++)
 					{
-						Node 	temp = tempNodes.OwnerNode;
-						Node 	parentNode = temp.Parent;
+						Node 	ownerNode = tempNodes.OwnerNode;
+						Node 	parentNode = ownerNode.Parent;
 						if ( parentNode == null )
 							tempNodes = topNodes;
 						else
