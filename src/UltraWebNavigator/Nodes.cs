@@ -165,9 +165,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <returns>A reference to the new node.</returns>
 		public Node Add(string text, Style style)
 		{
-			Node newObj = new Node(text, style);
+			Node node = new Node(text, style);
 
-			return this.Add(newObj);
+			return this.Add(node);
 		}
 		/// <summary>
 		/// Adds a new node with the specified text and tag
@@ -177,9 +177,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <returns>A reference to the new node.</returns>
 		public Node Add(string text, object tag)
 		{
-			Node newObj = new Node(text, (Style)null);		
-			newObj.Tag = tag;
-			return Add(newObj);
+			Node node = new Node(text, (Style)null);		
+			node.Tag = tag;
+			return Add(node);
 		}
 		#endregion
 
@@ -204,9 +204,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <returns>A reference to the new node.</returns>
 		public Node Insert(int index, string text, Style style)
 		{
-			Node newObj = new Node(text, style);
+			Node node = new Node(text, style);
 
-			return Insert(index, newObj);
+			return Insert(index, node);
 		}
 		#endregion
 
@@ -259,11 +259,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		///	<param name="bCase">Specifies whether or not the comparison should be case sensitive</param>
 		private bool compare(String a, String b , bool bCase)
 		{
-			bool retVal = false;
-
-			retVal = ( string.Compare( a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture ) == 0 );
-
-			return retVal;
+			return ( string.Compare( a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture ) == 0 );
 		}
 
 		/// <summary>
@@ -322,7 +318,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			else
 			{
-				currentNode = ( Node ) this[0];
+				currentNode = this[0];
 			}
 			
 			while( currentNode != null )
@@ -354,20 +350,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				return;
 
 			ArrayList stateArray = (ArrayList)savedState;
-			int turbo = stateArray.Count ;
+			int count = stateArray.Count ;
 
 			this.Clear();
 
-			for ( int i = 0; i < turbo; i++ )
+			for ( int i = 0; i < count; i++ )
 			{
-				Node gridLeaf = null ;
-				gridLeaf = new Node();
+				Node node = null ;
+				node = new Node();
 
 				if ( _isTrackingViewState )
-					((IStateManager)gridLeaf).TrackViewState();
+					((IStateManager)node).TrackViewState();
 
-				this.Add( gridLeaf );
-				((IStateManager)gridLeaf).LoadViewState( stateArray[i] );
+				this.Add( node );
+				((IStateManager)node).LoadViewState( stateArray[i] );
 			}
 		}
 
@@ -375,8 +371,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			_isTrackingViewState = true;
 
-			foreach(Node o in this.InnerList)
-				((IStateManager)o).TrackViewState();
+			foreach(Node node in this.InnerList)
+				((IStateManager)node).TrackViewState();
 		}
 
 		object IStateManager.SaveViewState()
@@ -398,8 +394,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				else
 				{
 					state = new ArrayList(this.Count);
-					int turbo = this.Count ;
-					for ( int i = 0; i < turbo; i++ )
+					int count = this.Count ;
+					for ( int i = 0; i < count; i++ )
 					{
 						Node currentNode = (Node)this.List[i];
 
