@@ -96,11 +96,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					if ( value )
 					{
-						((UltraWebTree)tree).SelectedNode = this;
+						tree.SelectedNode = this;
 					}
 					else
 					{
-						((UltraWebTree)tree).SelectedNode = null;
+						tree.SelectedNode = null;
 					}
 				}
 			}
@@ -565,10 +565,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						Node n = this.PrevNode;
 						while ( n.Expanded )
 						{
-							Node z = n;
+							Node expandedNode = n;
 							n = n.Nodes[n.Nodes.Count-1];
 							if ( n == null ) 
-								return z; 
+								return expandedNode; 
 						}
 						return n;
 					}
@@ -608,7 +608,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if ( dataSource != null )
 			{
-				DataBindTree b = new DataBindTree( tree );
+				DataBindTree dataBinding = new DataBindTree( tree );
 
 				if ( dataSource is DataSet )
 				{
@@ -617,12 +617,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 					DataSet ds = (DataSet)dataSource;
 					DataView dv = ds.Tables[dataMember].DefaultView;
-					b.DataBind( dv, dataMember, this.Nodes );
+					dataBinding.DataBind( dv, dataMember, this.Nodes );
 				}
 				else
 				{
-					IEnumerable coll = dataSource;
-					b.DataBind( coll, dataMember, this.Nodes );
+					dataBinding.DataBind( dataSource, dataMember, this.Nodes );
 				}
 			}
 		}
