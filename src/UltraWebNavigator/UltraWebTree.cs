@@ -1812,8 +1812,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if(SelectedNode != null)
 			{
-				string s = SelectedNode.GetIdString();
-				this.ViewState["SelectedNode"] = s;
+				this.ViewState["SelectedNode"] = SelectedNode.GetIdString();
 			}
 			else
 			{
@@ -1875,11 +1874,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			Object ob = ViewState["SelectedNode"];
 			if (ob != null)
 			{
-				string s = (string) ob;
-				if (s != null && s.Length > 0)
+				string selectedNodeId = (string) ob;
+				if (selectedNodeId != null && selectedNodeId.Length > 0)
 				{
-					Node nd = this.GetNodeFromId(s);
-					this.SelectedNode = nd;
+					this.SelectedNode = this.GetNodeFromId(selectedNodeId);
 				}
 			}
 		}
@@ -1964,7 +1962,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			xmlDoc.LoadXml (xmlString);
 
-			int count = this.ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
+			this.ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
 		}
 
 		/// <summary>
@@ -1978,8 +1976,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			XmlDocument xmlDoc = new XmlDocument();
 
 			xmlDoc.Load(xmlReader);
-			int count = ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
-			return count;
+			return ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
 		}
 
 
@@ -1993,8 +1990,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			XmlRead xmlRd = new XmlRead ();
 		
-			int count = xmlRd.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, this.rp.projectProps, this.rp);
-			return count;
+			return xmlRd.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, this.rp.projectProps, this.rp);
 		}
 
 
@@ -2274,8 +2270,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <returns>The Node or null if none.</returns>
 		public Node GetNodeFromId(string address)
 		{
-			string s = address;
-			string [] nodeTokens = s.Split(new char[]{'_'});
+			string [] nodeTokens = address.Split(new char[]{'_'});
 
 			int max = nodeTokens.Length;
 			Nodes currentNodes = this.Nodes;
@@ -2393,7 +2388,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public virtual void OnNodeBound(Node node)
 		{
 			if (nodeBoundHandler != null)
-				nodeBoundHandler (this, new WebTreeNodeEventArgs(node, (string)null));
+				nodeBoundHandler (this, new WebTreeNodeEventArgs(node, null));
 		}
 
 		/// <summary>
@@ -2404,7 +2399,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public virtual void OnNodeSelectionChanged(Node node)
 		{
 			if (nodeSelectionChangeHandler != null)
-				nodeSelectionChangeHandler (this, new WebTreeNodeEventArgs(node, (string)null));
+				nodeSelectionChangeHandler (this, new WebTreeNodeEventArgs(node, null));
 		}
 
 		/// <summary>
@@ -2428,7 +2423,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public virtual void OnNodeAdded(Node node)
 		{
 			if (nodeAddedHandler != null)
-				nodeAddedHandler (this, new WebTreeNodeEventArgs(node, (string)null));
+				nodeAddedHandler (this, new WebTreeNodeEventArgs(node, null));
 		}
 
 		/// <summary>
@@ -2439,7 +2434,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public virtual void OnNodeRemoved(Node node)
 		{
 			if (nodeRemovedHandler != null)
-				nodeRemovedHandler (this, new WebTreeNodeEventArgs(node, (string)null));
+				nodeRemovedHandler (this, new WebTreeNodeEventArgs(node, null));
 			
 		}
 		#endregion // Protected Methods (Event Firers)
@@ -3415,9 +3410,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		
 
 			}
-			catch(Exception exa)
+			catch(Exception ex)
 			{
-				html.Write("Exception:" + SR.GetString("SCB_Exception") + "<BR>" + HttpUtility.HtmlEncode(exa.Message));
+				html.Write("Exception:" + SR.GetString("SCB_Exception") + "<BR>" + HttpUtility.HtmlEncode(ex.Message));
 			}
 
 
@@ -3442,8 +3437,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			rp.SetTreeClasses();
 			childRenderer.RenderStyleClasses();
 
-			string s = nodeId;
-			string [] nodeTokens = s.Split(new char[]{'_'});
+			string [] nodeTokens = nodeId.Split(new char[]{'_'});
 
 			for(int i=1; i<nodeTokens.Length;i++)
 			{
