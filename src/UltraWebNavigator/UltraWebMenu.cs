@@ -2588,11 +2588,11 @@ DefaultValue("")
 		}
 		private void BindTopLevelItems( Item item )
 		{
-			HierarchicalDataSourceView data = base.GetData(item.DataPath);
+			HierarchicalDataSourceView view = base.GetData(item.DataPath);
 			
 			if (IsBoundUsingDataSourceID || DataSource != null)
 			{
-				if (data == null)
+				if (view == null)
 				{
 					throw new InvalidOperationException(SR.GetString("TreeView_DataSourceReturnedNullView", new object[] { this.ID }));
 				}
@@ -2600,7 +2600,7 @@ DefaultValue("")
 				if (this.DesignMode == true)
 				{
 					bool isDataSourceEmpty = true;
-					IHierarchicalEnumerable hierarchicalEnumerable = data.Select();
+					IHierarchicalEnumerable hierarchicalEnumerable = view.Select();
 					foreach (object obj in hierarchicalEnumerable)
 					{
 						isDataSourceEmpty = false;
@@ -2611,10 +2611,10 @@ DefaultValue("")
 						throw new Exception(SR.GetString("InvalidDataSource"));
 					}
 				}
-				IHierarchicalEnumerable data3 = data.Select();
-				if (data3 != null)
+				IHierarchicalEnumerable enumerable = view.Select();
+				if (enumerable != null)
 				{
-					this.BindItemChildren(item, data3, true, true);
+					this.BindItemChildren(item, enumerable, true, true);
 				}
 				else
 				{
@@ -2633,9 +2633,9 @@ DefaultValue("")
 			if ((this.MaxDataBindDepth == -1) || (depth <= this.MaxDataBindDepth))
 			{
 				menuItem.Items.Clear();
-				foreach (object obj1 in enumerable)
+				foreach (object dataItem in enumerable)
 				{
-					IHierarchyData hierarchyData = enumerable.GetHierarchyData(obj1);
+					IHierarchyData hierarchyData = enumerable.GetHierarchyData(dataItem);
 					string text = null;
 					string tag = null;
 					string targetUrl = string.Empty;
@@ -2649,23 +2649,23 @@ DefaultValue("")
 					bindingFromContext = DataBindings.GetBindingFromContext(type, depth);
 					if (bindingFromContext != null)
 					{
-						PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(obj1);
+						PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(dataItem);
 						string textField = bindingFromContext.TextField;
 						if (textField.Length > 0)
 						{
-							PropertyDescriptor prop = properties.Find(textField, true);
-							if (prop != null)
+							PropertyDescriptor textProperty = properties.Find(textField, true);
+							if (textProperty != null)
 							{
-								object obj2 = prop.GetValue(obj1);
-								if (obj2 != null)
+								object textValue = textProperty.GetValue(dataItem);
+								if (textValue != null)
 								{
 									if (bindingFromContext.FormatString.Length > 0)
 									{
-										text = string.Format(bindingFromContext.FormatString, obj2);
+										text = string.Format(bindingFromContext.FormatString, textValue);
 									}
 									else
 									{
-										text = obj2.ToString();
+										text = textValue.ToString();
 									}
 								}
 							}
@@ -2677,13 +2677,13 @@ DefaultValue("")
 						string tagField = bindingFromContext.TagField;
 						if (tagField.Length > 0)
 						{
-							PropertyDescriptor descriptor2 = properties.Find(tagField, true);
-							if (descriptor2 != null)
+							PropertyDescriptor tagProperty = properties.Find(tagField, true);
+							if (tagProperty != null)
 							{
-								object obj3 = descriptor2.GetValue(obj1);
-								if (obj3 != null)
+								object tagValue = tagProperty.GetValue(dataItem);
+								if (tagValue != null)
 								{
-									tag = obj3.ToString();
+									tag = tagValue.ToString();
 								}
 							}
 						}
@@ -2694,13 +2694,13 @@ DefaultValue("")
 						string imageUrlField = bindingFromContext.ImageUrlField;
 						if (imageUrlField.Length > 0)
 						{
-							PropertyDescriptor descriptor3 = properties.Find(imageUrlField, true);
-							if (descriptor3 != null)
+							PropertyDescriptor imageUrlProperty = properties.Find(imageUrlField, true);
+							if (imageUrlProperty != null)
 							{
-								object obj4 = descriptor3.GetValue(obj1);
-								if (obj4 != null)
+								object imageUrlValue = imageUrlProperty.GetValue(dataItem);
+								if (imageUrlValue != null)
 								{
-									imageUrl = obj4.ToString();
+									imageUrl = imageUrlValue.ToString();
 
 									if (imageUrl.StartsWith("~/http") || imageUrl.StartsWith("~/file://"))
 										imageUrl = imageUrl.Remove(0, 2);
@@ -2714,13 +2714,13 @@ DefaultValue("")
 						string targetUrlField = bindingFromContext.TargetUrlField;
 						if (targetUrlField.Length > 0)
 						{
-							PropertyDescriptor descriptor4 = properties.Find(targetUrlField, true);
-							if (descriptor4 != null)
+							PropertyDescriptor targetUrlProperty = properties.Find(targetUrlField, true);
+							if (targetUrlProperty != null)
 							{
-								object obj5 = descriptor4.GetValue(obj1);
-								if (obj5 != null)
+								object targetUrlValue = targetUrlProperty.GetValue(dataItem);
+								if (targetUrlValue != null)
 								{
-									targetUrl = obj5.ToString();
+									targetUrl = targetUrlValue.ToString();
 								}
 							}
 						}
@@ -2731,13 +2731,13 @@ DefaultValue("")
 						string toolTipField = bindingFromContext.ToolTipField;
 						if (toolTipField.Length > 0)
 						{
-							PropertyDescriptor descriptor5 = properties.Find(toolTipField, true);
-							if (descriptor5 != null)
+							PropertyDescriptor toolTipProperty = properties.Find(toolTipField, true);
+							if (toolTipProperty != null)
 							{
-								object obj6 = descriptor5.GetValue(obj1);
-								if (obj6 != null)
+								object toolTipValue = toolTipProperty.GetValue(dataItem);
+								if (toolTipValue != null)
 								{
-									toolTip = obj6.ToString();
+									toolTip = toolTipValue.ToString();
 								}
 							}
 						}
@@ -2748,47 +2748,47 @@ DefaultValue("")
 						targetFrame = bindingFromContext.TargetFrame;
 						checkBoxVisible = bindingFromContext.ShowCheckBox;
 					}
-					else if (obj1 is INavigateUIData)
+					else if (dataItem is INavigateUIData)
 					{
-						INavigateUIData data2 = (INavigateUIData)obj1;
-						text = data2.Name;
-						tag = data2.Value;
-						targetUrl = data2.NavigateUrl;
-						toolTip = data2.Description;
+						INavigateUIData uiDataItem = (INavigateUIData)dataItem;
+						text = uiDataItem.Name;
+						tag = uiDataItem.Value;
+						targetUrl = uiDataItem.NavigateUrl;
+						toolTip = uiDataItem.Description;
 					}
 					if (text == null)
 					{
-						text = obj1.ToString();
+						text = dataItem.ToString();
 					}
-					Item node = null;
+					Item childItem = null;
 					if ((text != null) || (tag != null))
 					{
-						node = new Item(text, tag, imageUrl, targetUrl, targetFrame);
+						childItem = new Item(text, tag, imageUrl, targetUrl, targetFrame);
 					}
-					if (node != null)
+					if (childItem != null)
 					{
 						if (toolTip.Length > 0)
 						{
-							node.ToolTip = toolTip;
+							childItem.ToolTip = toolTip;
 						}
 						if (checkBoxVisible)
 						{
-							node.CheckBox = Infragistics.WebUI.UltraWebNavigator.CheckBoxes.True;
+							childItem.CheckBox = Infragistics.WebUI.UltraWebNavigator.CheckBoxes.True;
 						}
-						node.SetDataPath(hierarchyData.Path);
-						node.SetDataBound(true);
-						menuItem.Items.Add(node);
-						node.SetDataItem(hierarchyData.Item);
-						OnMenuItemBound(node);
-						node.SetDataItem(null);
+						childItem.SetDataPath(hierarchyData.Path);
+						childItem.SetDataBound(true);
+						menuItem.Items.Add(childItem);
+						childItem.SetDataItem(hierarchyData.Item);
+						OnMenuItemBound(childItem);
+						childItem.SetDataItem(null);
 						if (hierarchyData.HasChildren)
 						{
 							if ((this.MaxDataBindDepth == -1) || (depth < this.MaxDataBindDepth))
 							{
-								IHierarchicalEnumerable childEnum = hierarchyData.GetChildren();
-								if (childEnum != null)
+								IHierarchicalEnumerable childEnumerable = hierarchyData.GetChildren();
+								if (childEnumerable != null)
 								{
-									BindItemChildren(node, childEnum, false, false);
+									BindItemChildren(childItem, childEnumerable, false, false);
 								}
 							}
 						}
