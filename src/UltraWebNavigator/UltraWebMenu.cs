@@ -1947,14 +1947,14 @@ DefaultValue("")
 				
 				string type = entryFull.Substring(entryFull.IndexOf(":")+1,4);
 				string check = null;
-				bool check2 = false;
+				bool isChecked = false;
 				if(type == "Chck")
 				{
 					check = entryFull.Substring(entryFull.IndexOf("=")+1);
 					if(check == "1")
-						check2 = true;
+						isChecked = true;
 					else
-						check2 = false;
+						isChecked = false;
 				}
 				string idOnly = entryFull.Substring(0,entryFull.IndexOf(":"));
 				string id = idOnly;
@@ -1970,7 +1970,7 @@ DefaultValue("")
 						iterator = item.Items;
 				}
 				if(item != null && type == "Chck")
-					item.Checked = check2;
+					item.Checked = isChecked;
 				start = foundOperator+3; // move past the operator
 				foundOperator = _value.IndexOf("<%;",start);
 			}
@@ -2022,10 +2022,10 @@ DefaultValue("")
 			int rtValue = -1;
 			try 
 			{
-				XmlTextReader t = new XmlTextReader(dataUrlString);
-				t.XmlResolver = null;
-				rtValue = ReadXmlText(t, bReadData, bReadStyles);
-				t.Close();
+				XmlTextReader xmlReader = new XmlTextReader(dataUrlString);
+				xmlReader.XmlResolver = null;
+				rtValue = ReadXmlText(xmlReader, bReadData, bReadStyles);
+				xmlReader.Close();
 			}
 			catch(Exception e)
 			{
@@ -2050,9 +2050,9 @@ DefaultValue("")
 		#region ReadXmlDoc
 		public int ReadXmlDoc(XmlDocument xmlDoc, bool bReadData, bool bReadStyles)
 		{
-			XmlRead d = new XmlRead();
+			XmlRead xmlRd = new XmlRead();
 			
-			return d.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, rp.projectProps, this.rp );
+			return xmlRd.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, rp.projectProps, this.rp );
 		}
 		#endregion // ReadXmlDoc
 		#region TransformXmlFileIn
@@ -2061,19 +2061,19 @@ DefaultValue("")
 			this.Items.Clear();
 
 			string tmpPath = Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			XmlRead f = new XmlRead();
-			f.TransformXmlDocIn( Path.Combine(tmpPath, xslFile), Path.Combine(tmpPath, dataUrl), rp.projectProps, this.rp);
+			XmlRead xmlRd = new XmlRead();
+			xmlRd.TransformXmlDocIn( Path.Combine(tmpPath, xslFile), Path.Combine(tmpPath, dataUrl), rp.projectProps, this.rp);
 		}
 		#endregion // TransformXmlFileIn
 		#region Find(string, bool) == Find(bool, string)
 
 		public Item Find(string text, bool caseSensitive)
 		{
-			foreach( Item node in this )
+			foreach( Item item in this )
 			{
-				if( compare(text, node.Text, caseSensitive))
+				if( compare(text, item.Text, caseSensitive))
 				{
-					return node;
+					return item;
 				}
 			}
 			return null;
@@ -2083,11 +2083,11 @@ DefaultValue("")
 		#region Find(object)
 		public Item Find(object dataTag)
 		{
-			foreach( Item node in this )
+			foreach( Item item in this )
 			{
-				if( dataTag.Equals(node.Tag) )
+				if( dataTag.Equals(item.Tag) )
 				{
-					return node;
+					return item;
 				}
 			}
 			return null;
@@ -2104,12 +2104,12 @@ DefaultValue("")
 			bool hasMore = iter.MoveNext();
 			while ( hasMore )
 			{
-				Item node = (Item)iter.Current;
-				if(node != null)
+				Item item = (Item)iter.Current;
+				if(item != null)
 				{
-					if(compare(text, node.Text, caseSensitive)) 
+					if(compare(text, item.Text, caseSensitive)) 
 					{
-						return node;
+						return item;
 					}
 				}
 			
@@ -2142,12 +2142,12 @@ DefaultValue("")
 			bool hasMore = iter.MoveNext();
 			while ( hasMore )
 			{
-				Item node = (Item)iter.Current;
-				if(node != null)
+				Item item = (Item)iter.Current;
+				if(item != null)
 				{
-					if(dataTag.Equals(node.Tag)) 
+					if(dataTag.Equals(item.Tag)) 
 					{
-						return node;
+						return item;
 					}
 				}
 			
