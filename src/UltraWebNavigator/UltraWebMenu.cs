@@ -1807,29 +1807,29 @@ DefaultValue("")
 			string[] indexes = address.Split('_');
 			
 			// get the count
-			int l = indexes.Length;
+			int count = indexes.Length;
 			
 			// always start with a reference to the
 			// root collection
-			Items n = this.Items;
+			Items items = this.Items;
 			
 			// ref to the item we'll return
 			Item item = null;
 			
 			// start with 1, first element will be empty string
-			for ( int i = 1; i < l; i ++ )
+			for ( int i = 1; i < count; i ++ )
 			{
 				// the client side addresses are one based
 				int index = System.Convert.ToInt16(indexes[i]) - 1;
 				
 				// if index value is negative or out of range,
 				// we've got invalid index, therefore should return null
-				if (( index < 0 ) || ( index > n.Count))
+				if (( index < 0 ) || ( index > items.Count))
 				{
 					return null;
 				}
 
-				item = n[index];
+				item = items[index];
 
 				if ( item == null )
 				{
@@ -1837,7 +1837,7 @@ DefaultValue("")
 				}
 
 				// assign down to the node level
-				n = item.Items;
+				items = item.Items;
 			}
 			
 			return item;
@@ -1850,29 +1850,29 @@ DefaultValue("")
 			string[] indexes = address.Split('_');
 			
 			// get the count
-			int l = indexes.Length;
+			int count = indexes.Length;
 			
 			// always start with a reference to the
 			// root collection
-			Items n = this.Items;
+			Items items = this.Items;
 			
 			// ref to the item we'll return
 			Item item = null;
 			
 			// start with 1, first element will be empty string
-			for ( int i = 1; i < l; i ++ )
+			for ( int i = 1; i < count; i ++ )
 			{
 				// the client side addresses are one based
 				int index = System.Convert.ToInt16(indexes[i]) - 1;
 
 				// if index value is negative or out of range,
 				// we've got invalid index, therefore should return null
-				if (( index < 0 ) || ( index > n.Count))
+				if (( index < 0 ) || ( index > items.Count))
 				{
 					return null;
 				}
 
-				item = n[index];
+				item = items[index];
 
 				if ( item == null )
 				{
@@ -1880,7 +1880,7 @@ DefaultValue("")
 				}
 
 				// assign down to the node level
-				n = item.Items;
+				items = item.Items;
 			}
 			return item;
 		}
@@ -1957,8 +1957,7 @@ DefaultValue("")
 						isChecked = false;
 				}
 				string idOnly = entryFull.Substring(0,entryFull.IndexOf(":"));
-				string id = idOnly;
-				string[] indexes = id.Split('_');
+				string[] indexes = idOnly.Split('_');
 				int cnt = indexes.Length;
 				Items iterator = this.Items;
 				for (int i = 1; i < cnt; i++)
@@ -2475,9 +2474,9 @@ DefaultValue("")
 		{
 			get 
 			{
-				Object s = ViewState["DataMember"];
-				if (s != null) 
-					return (string)s;
+				Object dataMemberObj = ViewState["DataMember"];
+				if (dataMemberObj != null) 
+					return (string)dataMemberObj;
 				return String.Empty;
 			}
 			set 
