@@ -205,8 +205,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public override string ToString() 
 		{
 			if (this.Text == null || this.Text.Length == 0) {
-				string loc_id = SR.GetString("MenuItem");
-				return loc_id;
+				return SR.GetString("MenuItem");
 			}
 			return this.Text;
 		}
@@ -358,33 +357,32 @@ namespace Infragistics.WebUI.UltraWebNavigator
         /// <Exception cref="ArgumentException">Exception if there are incorrect data types or incorrectly linked properties</Exception>
 		public void DataBind(ICollection dataSource, string dataMember)
 		{
-			UltraWebMenu Menu = null;
+			UltraWebMenu menu = null;
 			if (this._ownerLeafs != null) 
 			{
-				Menu = (UltraWebMenu)this._ownerLeafs.Control;
+				menu = (UltraWebMenu)this._ownerLeafs.Control;
 			}
 
-			if (Menu == null) 
+			if (menu == null) 
 			{
 				throw new Exception(SR.GetString("LE_V2_Exception_2"));
 			} //if
 			if (dataSource != null)
 			{
-				DataBindMenu indexSource = new DataBindMenu(Menu);
+				DataBindMenu dataBinding = new DataBindMenu(menu);
 				
 				if (dataSource is DataSet)
 				{
 					if (dataMember == null || dataMember.Length == 0)
 						throw new DataException(SR.GetString("LE_V2_Exception_3"));
 
-					DataSet set = (DataSet)dataSource;
-					DataView document = set.Tables[dataMember].DefaultView;
-					indexSource.DataBind((IEnumerable)document, dataMember, (LeafCollection)this.Items);
+					DataSet ds = (DataSet)dataSource;
+					DataView dv = ds.Tables[dataMember].DefaultView;
+					dataBinding.DataBind(dv, dataMember, this.Items);
 				}
 				else
 				{
-					IEnumerable document = dataSource!=null?dataSource:null;
-					indexSource.DataBind(document, dataMember, (LeafCollection)this.Items);
+					dataBinding.DataBind(dataSource, dataMember, this.Items);
 				}
 			}
 		}
