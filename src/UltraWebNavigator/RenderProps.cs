@@ -2044,7 +2044,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (MenuProps.hideDropDowns == false) // defaults to true
 					this.ViewState["HideDropDowns"] = false;
 
-				if (MenuProps.XpSpacerImage != "ig_menuXPSpacer1.gif")
+				if (MenuProps.XpSpacerImage != MenuRenderProps.defaultXPSpacerImage)
 					this.ViewState["XPSpacerImage"] = MenuProps.XpSpacerImage;
 
 				if (MenuProps.XpSpacerWidth != MenuRenderProps.defaultXPSpacerWidth)
@@ -2096,8 +2096,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			object clientSideEventsState = null;
 			object itemsState = null;
 			object levelsState = null;
-			object state7 = null;
-			object state8 = null;
+			object nodeMarginsState = null;
+			object nodePaddingsState = null;
 
 			rootState = ((IStateManager)this.ViewState).SaveViewState();
 			expandeffectsState = ((IStateManager)this.ExpandEffects).SaveViewState();
@@ -2114,8 +2114,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				clientSideEventsState = ((IStateManager)this.TreeClientSideEvents).SaveViewState();
 				itemsState = ((IStateManager)this.Nodes).SaveViewState();
 
-   				if(this.NodeMargins != null) state7 = ((IStateManager)this.NodeMargins).SaveViewState();
-				if(this.NodePaddings != null) state8 = ((IStateManager)this.NodePaddings).SaveViewState();
+   				if(this.NodeMargins != null) nodeMarginsState = ((IStateManager)this.NodeMargins).SaveViewState();
+				if(this.NodePaddings != null) nodePaddingsState = ((IStateManager)this.NodePaddings).SaveViewState();
 			}
 
 			levelsState = ((IStateManager)this.Levels).SaveViewState();
@@ -2170,8 +2170,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				allStates[4] = clientSideEventsState;
 				allStates[5] = itemsState;
 				allStates[6] = levelsState;
-				allStates[7] = state7;
-				allStates[8] = state8;
+				allStates[7] = nodeMarginsState;
+				allStates[8] = nodePaddingsState;
 
 				if (TreeProps.HasDisabledStyle)
 					allStates[9] = ((IStateManager)this.TreeProps.DisabledStyle).SaveViewState();
@@ -2202,7 +2202,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			
 			}
 
-			return (object)allStates;
+			return allStates;
 		}
 		#endregion
 
