@@ -124,12 +124,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			string idString = "";
 
-			int Level = this.Level;
-
 			for (Leaf current = this; current != null; current = current.Owner)
 			{
-				int val = current.Index + 1;
-				idString = "_" + val.ToString();
+				idString = "_" + (current.Index + 1).ToString();
 				nameString = nameString.Insert(0, idString);
 			}
 
@@ -747,8 +744,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				if (this._ownerLeafs != null)
 				{
-					Leaf Prev = this._ownerLeafs.prevSibling(this);
-					return Prev;
+					return this._ownerLeafs.prevSibling(this);
 				}
 				return null;
 			}
@@ -797,12 +793,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			get
 			{
-				Leaf ownr = this.Owner;
+				Leaf owner = this.Owner;
 				int level = 0;
-				while (ownr != null)
+				while (owner != null)
 				{
 					level++;
-					ownr = ownr.Owner;
+					owner = owner.Owner;
 				}
 				return level;
 			}
@@ -946,8 +942,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object retVal = ViewState["Idx"];
-                if (null != retVal) return true;
+                object val = ViewState["Idx"];
+                if (null != val) return true;
                 return false;
             }
 			set
@@ -982,17 +978,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
         void IStateManager.LoadViewState(Object savedState) 
         {
-            object[] ary = null;
+            object[] allStates = null;
 
             object vsState = null;
 
             if (null != savedState) 
             {
-                ary = (object[])savedState;
+                allStates = (object[])savedState;
 
 				if ( this is Node )
 				{
-					if ( ary.Length != 5 ) 
+					if ( allStates.Length != 5 ) 
 					{
 						throw new ArgumentException("Invalid ViewState");
 					}
@@ -1000,24 +996,24 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				else
 				{
-					if ( ary.Length != 3 ) 
+					if ( allStates.Length != 3 ) 
 					{
 						throw new ArgumentException("Invalid ViewState");
 					}
 				}
 
-				vsState = ary[0];
+				vsState = allStates[0];
 
 			}
 
 			((IStateManager)ViewState).LoadViewState(vsState);
 
-            if (ary != null && null != ary[1])
-                ((IStateManager)Leafs).LoadViewState(ary[1]);
+            if (allStates != null && null != allStates[1])
+                ((IStateManager)Leafs).LoadViewState(allStates[1]);
 
-			if (ary != null && null != ary[2])
+			if (allStates != null && null != allStates[2])
             {
-                ((IStateManager)this.Style).LoadViewState(ary[2]);
+                ((IStateManager)this.Style).LoadViewState(allStates[2]);
             }
 			
 			// LoadViewState for margin and padding.
@@ -1026,14 +1022,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				Node node = (Node)this;
 
-				if (ary != null && null != ary[3])
+				if (allStates != null && null != allStates[3])
 				{
-					((IStateManager)node.Margin).LoadViewState(ary[3]);
+					((IStateManager)node.Margin).LoadViewState(allStates[3]);
 				}
 
-				if (ary != null && null != ary[4])
+				if (allStates != null && null != allStates[4])
 				{
-					((IStateManager)node.Padding).LoadViewState(ary[4]);
+					((IStateManager)node.Padding).LoadViewState(allStates[4]);
 				}
 			}
         }
@@ -1097,24 +1093,24 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					marginState != null ||
 					paddingState != null)
 				{
-					object[] lst;
+					object[] allStates;
 
 					if ( this is Node )
-						lst = new object[5];
+						allStates = new object[5];
 					else
-						lst = new object[3];
+						allStates = new object[3];
 
-					lst[0] = vsState;
-					lst[1] = leafState;
-					lst[2] = styleState;
+					allStates[0] = vsState;
+					allStates[1] = leafState;
+					allStates[2] = styleState;
 
 					if ( this is Node )
 					{
-						lst[3] = marginState;
-						lst[4] = paddingState;
+						allStates[3] = marginState;
+						allStates[4] = paddingState;
 					}
 
-					return lst;
+					return allStates;
 				}
 
 				
