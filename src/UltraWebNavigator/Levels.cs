@@ -91,17 +91,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (savedState == null)
 				return;
 			Clear();
-			foreach (object[] s in (ArrayList)savedState)
+			foreach (object[] levelState in (ArrayList)savedState)
 			{
 				Level level = new Level();
-				level.Index = (int)s[0];
-				level.CheckboxColumnName = (string)s[1];
-				level.LevelCheckBoxes = (CheckBoxes)(int)s[2];
-				level.LevelClass = (string)s[3];
-				level.LevelHiliteClass = (string)s[4];
-				level.LevelHoverClass = (string)s[5];
-				level.LevelImage = (string)s[6];
-				level.LevelIslandClass = (string)s[7];
+				level.Index = (int)levelState[0];
+				level.CheckboxColumnName = (string)levelState[1];
+				level.LevelCheckBoxes = (CheckBoxes)(int)levelState[2];
+				level.LevelClass = (string)levelState[3];
+				level.LevelHiliteClass = (string)levelState[4];
+				level.LevelHoverClass = (string)levelState[5];
+				level.LevelImage = (string)levelState[6];
+				level.LevelIslandClass = (string)levelState[7];
 				InnerList.Add(level);
 			}
 		}

@@ -35,9 +35,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			for(int i=0; i < this.Count; i++ )
 			{
-				Style s = (Style)List[i];
-				if ( s.CssClass == key )
-					return s;
+				Style style = (Style)List[i];
+				if ( style.CssClass == key )
+					return style;
 			}
 
 			return null;
@@ -115,9 +115,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			for (int i = 0; i < this.Count ; i++)
 			{
-				Style o = (Style)List[i];
-				if ( o.CssClass == key )
-					List.Remove(o);
+				Style style = (Style)List[i];
+				if ( style.CssClass == key )
+					List.Remove(style);
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				return;
 
             ArrayList allStates = (ArrayList)savedState;
-            for ( int i = allStates.Count, idx=0; idx < i; idx++ )
+            for ( int count = allStates.Count, idx=0; idx < count; idx++ )
             {
                 Style style = new Style();
                 ((IStateManager)style).LoadViewState( allStates[idx] );
@@ -302,8 +302,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				style.Padding.Right = style.Padding.Right;
 				style.Width = style.Width;
 
-				object savedState = ((IStateManager)style).SaveViewState();
-				viewStates.Add( savedState );
+				viewStates.Add( ((IStateManager)style).SaveViewState() );
 			}
 
 			return viewStates;
