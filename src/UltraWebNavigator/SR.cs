@@ -19,8 +19,7 @@ namespace Infragistics.WebUI.UltraWebNavigator {
         
         private static SR GetLoader() {
             if (object.ReferenceEquals(loader, null)) {
-                global::System.Type type = typeof(SR);
-                lock(type) {
+                lock(typeof(SR)) {
                     if (object.ReferenceEquals(loader, null)) {
                         loader = new SR();
                     }
