@@ -72,18 +72,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
         /// <returns></returns>
         public override string RenderSpecificJavaScript()
         {
-            string out0 = "";
-            out0 += "<script type=\"text/javascript\" > \r\n<!--\r\n";
-            out0 += RenderTreeProps();
-            out0 += RenderLevels();
-            out0 += RenderClientSideEvents();
+            string script = "";
+            script += "<script type=\"text/javascript\" > \r\n<!--\r\n";
+            script += RenderTreeProps();
+            script += RenderLevels();
+            script += RenderClientSideEvents();
             
             if (rp.webTree.insideOfCallBack)
-                out0 = String.Format("{0}</script>", out0);
+                script = String.Format("{0}</script>", script);
             else
-                out0 += " -->\r\n </script>";
+                script += " -->\r\n </script>";
 
-            return out0;
+            return script;
         }
         #endregion RenderSpecificJavaScript
 
@@ -125,8 +125,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 Node oNode    = rp.SelectedNode;
                 while (oNode != null)
                 {
-                    int retval = oNode.Index + 1;
-                    sitem = sitem.Insert(0, retval.ToString());
+                    sitem = sitem.Insert(0, (oNode.Index + 1).ToString());
                     sitem = sitem.Insert(0, "_");
                     oNode = oNode.Parent;
                 }
@@ -409,27 +408,27 @@ namespace Infragistics.WebUI.UltraWebNavigator
             WriteHiddenDataField();
 
             {
-                string out0 = "<script type='text/javascript'>\r\n ";
-                out0 += WriteClientState();
+                string script = "<script type='text/javascript'>\r\n ";
+                script += WriteClientState();
 
                 {
-                    out0 += "\r\nvar o" + rp.Name + " = igtree_initTree('" + rp.Name + "');";
+                    script += "\r\nvar o" + rp.Name + " = igtree_initTree('" + rp.Name + "');";
 
                     // scroll the initial tree
-                    string sc = "";
+                    string scrollScript = "";
                     if (rp.ScrollTop > 0 && rp.scrollNode == null)
                     {
-                        sc += "\r\n\tigtree_getElementById('T_" + rp.Name + "').scrollTop=" + rp.ScrollTop.ToString() + ";";
-                        sc += "\r\n\tdocument.all['T_" + rp.Name + "'].scrollTop=" + rp.ScrollTop.ToString() + ";";
+                        scrollScript += "\r\n\tigtree_getElementById('T_" + rp.Name + "').scrollTop=" + rp.ScrollTop.ToString() + ";";
+                        scrollScript += "\r\n\tdocument.all['T_" + rp.Name + "'].scrollTop=" + rp.ScrollTop.ToString() + ";";
                     }
 
-                    out0 += sc;
+                    script += scrollScript;
 
-                    out0 += this.rp.webTree.insideOfCallBack ? "</script>" : "\r\n\t</script>";
+                    script += this.rp.webTree.insideOfCallBack ? "</script>" : "\r\n\t</script>";
                     if (!this.rp.webTree.insideOfCallBack)
-                        this.rp.webTree.Page.ClientScript.RegisterStartupScript(typeof(UltraWebTree), rp.Name + "_init", out0);
+                        this.rp.webTree.Page.ClientScript.RegisterStartupScript(typeof(UltraWebTree), rp.Name + "_init", script);
                     else
-                        iw(out0);
+                        iw(script);
 
                     w("</div>");
 
@@ -518,29 +517,29 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				{
 					//Render the new margin style attribute if there's one defined for this particular node
-					string out0 = null;
+					string marginStyle = null;
 					if (node.HasMargin && !node.Margin.IsEmpty())
 					{
-						out0 = this.writeMargin(node.Margin);
+						marginStyle = this.writeMargin(node.Margin);
 					}
 					else
 					{
-						out0 = this.writeMargin(rp.NodeMargins);
+						marginStyle = this.writeMargin(rp.NodeMargins);
 					}
 
-					string out1 = null;
+					string paddingStyle = null;
 					//Render the new padding style attribute if there's one defined for this particular node
 					if (node.HasPadding && !node.Padding.IsEmpty())
 					{
-						out1 = this.writePadding(node.Padding);					
+						paddingStyle = this.writePadding(node.Padding);					
 					}
 					else
 					{
-						out1 = this.writePadding(rp.NodePaddings);
+						paddingStyle = this.writePadding(rp.NodePaddings);
 					}
 
-					if(out0.Length > 0 || out1.Length > 0)
-						w("style=\"" + out0 + out1 + "\"");
+					if(marginStyle.Length > 0 || paddingStyle.Length > 0)
+						w("style=\"" + marginStyle + paddingStyle + "\"");
 
 				}
 			}
@@ -574,7 +573,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		
 			//if it was selected, save the unselected image in an attribute for later use on the client.
-            if ( (object)rp.SelectedNode == (object)node )
+            if ( rp.SelectedNode == node )
 			{
 				string unselImg = getLeafImage( node, this._level );
 				
@@ -590,13 +589,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if ( rp.WebTreeTarget == WebTreeTarget.ClassicTree )
 			{
-				string out0 = this.writeMargin( _level);
+				string indentMargin = this.writeMargin( _level);
 				if (rp.LoadOnDemand != LoadOnDemand.None && node.FirstNode == null && node.ShowExpand)
 				{
 					if (rp.Client != null && rp.Client.IsIE5_Plus)
-						w("<img style=\"" + out0 + " width:0px \"/>");
+						w("<img style=\"" + indentMargin + " width:0px \"/>");
 					else
-						w("<span style=\"" + out0 + " width:0px \">");
+						w("<span style=\"" + indentMargin + " width:0px \">");
 
 					//Safari Browser doesn't support images rendered with the WIDTH attib. set to zero
 					if ( rp.Client != null && rp.Client.IsSafari )
@@ -613,9 +612,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				else if (node.FirstNode != null)
 				{
 					if (rp.Client != null && rp.Client.IsIE5_Plus)
-						w("<img style=\"" + out0 + " width:0px \"/>");
+						w("<img style=\"" + indentMargin + " width:0px \"/>");
 					else
-						w("<span style=\"" + out0 + " width:0px \">");
+						w("<span style=\"" + indentMargin + " width:0px \">");
 
 					//Safari Browser doesn't support images rendered with the WIDTH attib. set to zero
 					if ( rp.Client != null && rp.Client.IsSafari )
@@ -641,7 +640,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						else
 							w("width:0px;");
 
-						w(out0 + "\"/>");
+						w(indentMargin + "\"/>");
 					}
 					else
 					{
@@ -652,7 +651,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						else 
 							w("width:0px;");
 
-						w(out0 + "\">");
+						w(indentMargin + "\">");
 
 						//Safari Browser doesn't support images rendered with the WIDTH attib. set to zero
 						if ( rp.Client != null && rp.Client.IsSafari )
@@ -815,8 +814,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 					w(_altText);
 					w("src='");
-					bool temp1 = ( displayChain[i] == '1' );
-					if ( temp1 )
+					if ( displayChain[i] == '1' )
 						w( resolveImage( "[ig_treeI.gif]" ) );
 					else
 						w( resolveImage( "[ig_treeWhite.gif]" ) );
@@ -826,35 +824,35 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			protected string WriteCollapseImage(Node node)
 			{
-				string temp0 = "";
-				temp0 += "<img " + this._altText + "style='vertical-align:middle;";
+				string img = "";
+				img += "<img " + this._altText + "style='vertical-align:middle;";
 				
 				if (rp.Client.IsIE5 && !rp.Client.IsMac) 
 				{
-					temp0 += "margin-Bottom:-5px;margin-Top:-5px;' src='";
+					img += "margin-Bottom:-5px;margin-Top:-5px;' src='";
 				}
 				else
 				{
-					temp0 += "' src='";				
+					img += "' src='";				
 				}
 				//root node
 				if( node.Parent == null )
 				{
 					if ( ( node.PrevNode == null  || node.PrevNode.Hidden ) && ( node.NextNode == null || node.NextNode.Hidden ) )
 					{
-						temp0 += resolveImage( "[ig_treeOminus.gif]" );
+						img += resolveImage( "[ig_treeOminus.gif]" );
 					}
 					else if ( node.PrevNode == null || node.PrevNode.Hidden )
 					{
-						temp0 += resolveImage( "[ig_treeFminus.gif]" );
+						img += resolveImage( "[ig_treeFminus.gif]" );
 					}
 					else if ( node.NextNode == null || node.NextNode.Hidden )
 					{
-						temp0 += resolveImage( "[ig_treeLminus.gif]" );
+						img += resolveImage( "[ig_treeLminus.gif]" );
 					}
 					else 
 					{
-						temp0 += resolveImage( "[ig_treeMminus.gif]" );
+						img += resolveImage( "[ig_treeMminus.gif]" );
 					}
 				}// not root node
 				else
@@ -863,39 +861,39 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						if ( node.NextNode == null || node.NextNode.Hidden )
 						{
-							temp0 += resolveImage( "[ig_treeLminus.gif]" );
+							img += resolveImage( "[ig_treeLminus.gif]" );
 							
 						}
 						else 
 						{
-							temp0 += resolveImage( "[ig_treeMminus.gif]" );
+							img += resolveImage( "[ig_treeMminus.gif]" );
 						}
 					}
 					else if ( node.NextNode == null || node.NextNode.Hidden )
 					{
-						temp0 += resolveImage( "[ig_treeLminus.gif]" );
+						img += resolveImage( "[ig_treeLminus.gif]" );
 						
 					}
 					else 
 					{
-						temp0 += resolveImage( "[ig_treeMminus.gif]" );
+						img += resolveImage( "[ig_treeMminus.gif]" );
 					}
 				}
-				temp0 += "' imgType='exp'" + this._altText + ">";
-				return temp0;
+				img += "' imgType='exp'" + this._altText + ">";
+				return img;
 			}
 
 			protected string WriteExpandImage(Node node)
 			{
-				string temp0 = "";
-				temp0 += "<img " + this._altText + "style='vertical-align:middle;";
+				string img = "";
+				img += "<img " + this._altText + "style='vertical-align:middle;";
 				if (rp.Client.IsIE5 && !rp.Client.IsMac) 
 				{
-					temp0 += "margin-Bottom:-5px;margin-Top:-5px;' src='";
+					img += "margin-Bottom:-5px;margin-Top:-5px;' src='";
 				}
 				else
 				{
-					temp0 += "' src='";				
+					img += "' src='";				
 				}
 
 				//root node
@@ -903,26 +901,26 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					if ( ( node.PrevNode == null || node.PrevNode.Hidden ) && ( node.NextNode == null || node.NextNode.Hidden ) )
 					{
-						temp0 += resolveImage( "[ig_treeOplus.gif]" );
+						img += resolveImage( "[ig_treeOplus.gif]" );
 					}
 					else if ( node.PrevNode == null || node.PrevNode.Hidden )
 					{
 						if ( node.NextNode == null || node.NextNode.Hidden )
 						{
-							temp0 += resolveImage( "[ig_treeLplus.gif]" );
+							img += resolveImage( "[ig_treeLplus.gif]" );
 						}
 						else 
 						{
-							temp0 += resolveImage( "[ig_treeFplus.gif]" );
+							img += resolveImage( "[ig_treeFplus.gif]" );
 						}
 					}
 					else if ( node.NextNode == null || node.NextNode.Hidden )
 					{
-						temp0 += resolveImage( "[ig_treeLplus.gif]" );
+						img += resolveImage( "[ig_treeLplus.gif]" );
 					}
 					else 
 					{
-						temp0 += resolveImage( "[ig_treeMplus.gif]" );
+						img += resolveImage( "[ig_treeMplus.gif]" );
 					}
 				} // not root node
 				else
@@ -931,60 +929,60 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						if ( node.NextNode == null || node.NextNode.Hidden )
 						{
-							temp0 += resolveImage( "[ig_treeLplus.gif]" );
+							img += resolveImage( "[ig_treeLplus.gif]" );
 						}
 						else 
 						{
-							temp0 += resolveImage( "[ig_treeMplus.gif]" );
+							img += resolveImage( "[ig_treeMplus.gif]" );
 						}
 					}
 					else if ( node.NextNode == null || node.NextNode.Hidden )
 					{
-						temp0 += resolveImage( "[ig_treeLplus.gif]" );
+						img += resolveImage( "[ig_treeLplus.gif]" );
 					}
 					else 
 					{
-						temp0 += resolveImage( "[ig_treeMplus.gif]" );
+						img += resolveImage( "[ig_treeMplus.gif]" );
 					}
 				}
-				temp0 += "' imgType='exp'" + this._altText + ">";
-				return temp0;
+				img += "' imgType='exp'" + this._altText + ">";
+				return img;
 			}
 		
 			protected void WriteJoinerImage(Node node)
 			{
-				string temp0 = "";
-				temp0 += "<img " + this._altText + "style='vertical-align:middle;";
+				string img = "";
+				img += "<img " + this._altText + "style='vertical-align:middle;";
 				if (rp.Client.IsIE5 && !rp.Client.IsMac) 
 				{
-					temp0 += "margin-Bottom:-5px;margin-Top:-5px;' src='";
+					img += "margin-Bottom:-5px;margin-Top:-5px;' src='";
 				}
 				else
 				{
-					temp0 += "' src='";				
+					img += "' src='";				
 				}
 				if(node.Parent == null && node.PrevNode == null && node.NextNode == null && node.Nodes.Count == 0) 
 				{
-					temp0 += resolveImage( "[ig_treeS.gif]" );
+					img += resolveImage( "[ig_treeS.gif]" );
 				}
 				else if (node.Parent == null && node.PrevNode == null) 
 				{
-					temp0 += resolveImage( "[ig_treeF.gif]" );
+					img += resolveImage( "[ig_treeF.gif]" );
 				}
 				else if (node.NextNode == null) 
 				{
-					temp0 += resolveImage( "[ig_treeL.gif]" );
+					img += resolveImage( "[ig_treeL.gif]" );
 				}
 				else if (node.PrevNode == null)
 				{
-					temp0 += resolveImage( "[ig_treeT.gif]" );
+					img += resolveImage( "[ig_treeT.gif]" );
 				}
 				else 
 				{
-					temp0 += resolveImage( "[ig_treeT.gif]" );
+					img += resolveImage( "[ig_treeT.gif]" );
 				}
-				temp0 += "'" + this._altText + ">";
-				this.w(temp0);
+				img += "'" + this._altText + ">";
+				this.w(img);
 			}
 	#endregion Helper Methods for Streaming
     }
