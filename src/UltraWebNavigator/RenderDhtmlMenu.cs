@@ -165,10 +165,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// hide drop downs
 			sScript += rp.MenuProps.hideDropDowns ? "true," : "false,";
 			
-			string l = rp.TargetUrl;
-			if (l != null && l.Length>0 && rp.webMenu != null && rp.webMenu.Page != null)
-				l = rp.webMenu.Page.ResolveUrl(l);
-			sScript += "\"" + (l != null && l.Length > 0? l : "") + "\",";
+			string targetUrl = rp.TargetUrl;
+			if (targetUrl != null && targetUrl.Length>0 && rp.webMenu != null && rp.webMenu.Page != null)
+				targetUrl = rp.webMenu.Page.ResolveUrl(targetUrl);
+			sScript += "\"" + (targetUrl != null && targetUrl.Length > 0? targetUrl : "") + "\",";
 
 			sScript += "\"" + (rp.TargetFrame != null && rp.TargetFrame.Length > 0 ?
 				rp.TargetFrame  : "") + "\"," ;
@@ -211,7 +211,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			w(newLine);
 			// save the state of the level counter
-			int saveCounter = levelCounters[_level];
+			int saveLevelCounter = levelCounters[_level];
 			// render the top level table
 			if (rp.projectProps.ComponentTarget == ComponentTarget.PopupMenu && !rp.DesignMode)
 				this.RenderTable(rp.Items, "_Main", true);
@@ -220,12 +220,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (!rp.IsNavStudio && !rp.DesignMode)
 				BufferOutput = true;
 			// restore the state of the level counter
-			int saveCounter1 = levelCounters[_level];
-			levelCounters[_level ] = saveCounter;
+			int renderedLevelCounter = levelCounters[_level];
+			levelCounters[_level ] = saveLevelCounter;
 			// enumerate the levels recursively
 			TraverseLevel(rp.Items);
 			// restore the state of the level counter
-			levelCounters[ _level] = saveCounter1;
+			levelCounters[ _level] = renderedLevelCounter;
 
 			if (!rp.DesignMode)
 				RenderInitialization();
@@ -315,8 +315,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					+ resolveImage(rp.MenuProps.XpSpacerImage) + ");background-repeat:repeat-y;";
 			}
 
-            bool borderCollapse = rp.MenuProps.borderCollapse;
-			if (borderCollapse == true)
+			if (rp.MenuProps.borderCollapse == true)
 				sScript += "border-collapse:collapse;";
 
 			if (rp.projectProps.ComponentTarget == ComponentTarget.PopupMenu && rp.DesignMode == false)
@@ -343,17 +342,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (rp.projectProps.ComponentTarget == ComponentTarget.HorizontalMenu)
 				wl("<tr>");
 
-			for (Item node = nodes[0]; node != null; node = node.NextItem)
+			for (Item item = nodes[0]; item != null; item = item.NextItem)
 			{
 				levelCounters[ _level] ++;
-				if (node.Separator == true)
-					RenderSeparator(node, true);
+				if (item.Separator == true)
+					RenderSeparator(item, true);
 				else
 				{
 					if (rp.projectProps.ComponentTarget == ComponentTarget.HorizontalMenu)
-						RenderTopHorizontalItem(node);
+						RenderTopHorizontalItem(item);
 					else    // vertical or popup menu
-						RenderItem(node);
+						RenderItem(item);
 				}
 			}
 
@@ -439,13 +438,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			w(">" + newLine);
 
-			for (Item node = items[0]; node != null; node = node.NextItem)
+			for (Item item = items[0]; item != null; item = item.NextItem)
 			{
 				levelCounters[_level] ++;
-				if (node.Separator == true)
-					RenderSeparator(node, false);
+				if (item.Separator == true)
+					RenderSeparator(item, false);
 				else
-					RenderItem(node);
+					RenderItem(item);
 			}
 
 			wl("</table>");
@@ -459,20 +458,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected virtual void TraverseLevel(Items items)
 		{
-			Item node = items[0];
+			Item item = items[0];
 			_level++;
-			for (; node != null; node = node.NextItem)
+			for (; item != null; item = item.NextItem)
 			{
 				levelCounters[_level-1 ]++;
-				if (rp.DesignMode == false && node.FirstItem != null)
+				if (rp.DesignMode == false && item.FirstItem != null)
 				{
 					_level--;
-					string iId = IDFromNode(items.OwnerItem);
+					string ownerId = IDFromNode(items.OwnerItem);
 					_level++;
-					int saveCounter1 = levelCounters[_level];
-					RenderTable(node.Items, iId, false);
-					levelCounters[_level] = saveCounter1;
-					TraverseLevel(node.Items);
+					int saveLevelCounter = levelCounters[_level];
+					RenderTable(item.Items, ownerId, false);
+					levelCounters[_level] = saveLevelCounter;
+					TraverseLevel(item.Items);
 					levelCounters[_level] = 0 ;
 				}
 			}
@@ -857,7 +856,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected virtual string WriteMenuItemImage(Item item, int level )
 		{
-			string wEleInner = "";
+			string imageTag = "";
 			string sPath = null;
 
 			if (IsItemCheckBox(item, level))
@@ -882,8 +881,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					sPath = rp.UncheckedImage;
 				}
 
-				wEleInner +=  "<img " + _altText + "igchkimg='1' style='float:left;margin-left:2;' src='" + resolveImage(sPath) + "'>";
-				return wEleInner;
+				imageTag +=  "<img " + _altText + "igchkimg='1' style='float:left;margin-left:2;' src='" + resolveImage(sPath) + "'>";
+				return imageTag;
 			}
 
 			if (level == 0 && rp.RootNodeImageUrl != null && rp.RootNodeImageUrl.Length > 0 )
@@ -926,9 +925,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			string imageAlign = "";
 			if (item.Owner != null || rp.projectProps.ComponentTarget != ComponentTarget.HorizontalMenu)
 				imageAlign = "style='float:left;margin-left:2;'";
-			wEleInner += "<img " + _altText + imageAlign + " src='" + resolveImage(sPath) + "'>";
+			imageTag += "<img " + _altText + imageAlign + " src='" + resolveImage(sPath) + "'>";
 
-			return wEleInner;
+			return imageTag;
 		}
     }
 }

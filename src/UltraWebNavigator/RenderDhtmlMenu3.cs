@@ -150,7 +150,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             if (className.Length == 0 && rp.CssClass != null && rp.CssClass.Length > 0)
                 className += "class='" + rp.CssClass + "'";
 
-            string imageDirectory = (string)ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
+            string imageDirectory = ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
 
             string style = "";
 
@@ -176,9 +176,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
             #region Page level attribute-style combination
             if (rp.webMenu != null && rp.webMenu.Attributes.CssStyle != null)
             {
-                foreach (string k in rp.webMenu.Attributes.CssStyle.Keys)
+                foreach (string key in rp.webMenu.Attributes.CssStyle.Keys)
                 {                    
-                    style += k + ":" + rp.webMenu.Attributes.CssStyle[k] + ";";
+                    style += key + ":" + rp.webMenu.Attributes.CssStyle[key] + ";";
                 }
             }
             #endregion Page level attribute-style combination
@@ -418,7 +418,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             if (rp.DesignMode)
                 style += writeDesignTimeCssClassStyles(item);
             else writeCssClass(item);
-            string imageDirectory = (string)ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
+            string imageDirectory = ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
 
             style += writeStyles(item.Style, "", imageDirectory);
 
@@ -536,7 +536,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             if (rp.DesignMode)
                 style += writeDesignTimeCssClassStyles(item);
             else writeCssClass(item);
-            string imageDirectory = (string)ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
+            string imageDirectory = ClientScript.ResolveImageDirectory(rp.ImageDirectory, rp.webMenu);
 
             style += writeStyles(item.Style, "", imageDirectory);
 
@@ -630,7 +630,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
         #region WriteMenuItemImage
         protected override string WriteMenuItemImage(Item item, int level)
         {
-            string buffer = "";
+            string imageTag = "";
             string urlLocation = null;
             if (IsItemCheckBox(item, level))
             {
@@ -651,8 +651,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
                         return "<span igchkimg='1' style='float:left;font-family:Webdings'></span>";
                     urlLocation = rp.UncheckedImage;
                 }
-                buffer += "<img " + this._altText + "igchkimg='1' style='float:left;margin-left:2;' src='" + resolveImage(urlLocation) + "'>";
-                return buffer;
+                imageTag += "<img " + this._altText + "igchkimg='1' style='float:left;margin-left:2;' src='" + resolveImage(urlLocation) + "'>";
+                return imageTag;
             }
 
             if (level == 0 && rp.RootNodeImageUrl != null && rp.RootNodeImageUrl.Length > 0)
@@ -678,9 +678,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 return "";
 
 
-            buffer += "<img " + this._altText + " src='" + resolveImage(urlLocation) + "'>";
+            imageTag += "<img " + this._altText + " src='" + resolveImage(urlLocation) + "'>";
 
-            return buffer;
+            return imageTag;
         }
         #endregion WriteMenuItemImage
 
