@@ -47,8 +47,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 int level = leaf.Level;
                 if (!isTopLevelParent && !isTopLevelLeaf && rp.Levels[level].LevelClass != null && rp.Levels[level].LevelClass.Length > 0 && rp.Levels[level].LevelClass != "None")
                 {
-                    String levelClass = rp.Levels[level].LevelClass;
-                    cssClass = levelClass;
+                    cssClass = rp.Levels[level].LevelClass;
                 }
                 else if (isTopLevelParent)
                     cssClass = rp.MenuProps.TopLevelParentItemClass;

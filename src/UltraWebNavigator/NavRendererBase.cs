@@ -45,11 +45,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			
 			for (int i=0; i<count; i++)
 			{
-                Style s = (Style)rp.styles[i];
+                Style style = rp.styles[i];
 
-                allStyles += "." + s.CssClass + " {" + newLine;
+                allStyles += "." + style.CssClass + " {" + newLine;
 
-                allStyles += writeStyles(s, newLine, imageDirectory);
+                allStyles += writeStyles(style, newLine, imageDirectory);
 
                 allStyles += " }" + newLine;
 
@@ -618,7 +618,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 // according to the leaf's level
                 int level = leaf.Level;
 
-                Level oLevel = (Level)rp.Levels.item(level);
+                Level oLevel = rp.Levels.item(level);
                 if (oLevel != null && oLevel.LevelHiliteClass != null && oLevel.LevelHiliteClass.Length > 0)
                 {
                     sHiliteClass = oLevel.LevelHiliteClass;
@@ -643,7 +643,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 // according to the leaf's level
                 int level = leaf.Level;
 
-                Level oLevel = (Level)rp.Levels.item(level);
+                Level oLevel = rp.Levels.item(level);
                 if (oLevel != null && oLevel.LevelHoverClass != null && oLevel.LevelHoverClass.Length > 0)
                 {
                     sHoverClass = oLevel.LevelHoverClass;
@@ -708,15 +708,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
         internal string IDFromNode(Leaf node)
         {
-                string s = "";
+                string id = "";
 
                 for (int ii = 0; ii <= this._level; ii++)
                 {
-                    s += "_";
-                    s += levelCounters[ii].ToString();
+                    id += "_";
+                    id += levelCounters[ii].ToString();
                 }
 
-                return s;
+                return id;
         }
 
         public bool HasCheckBox(Leaf leaf)
@@ -780,7 +780,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     string id = rp.Levels[level].LevelClass;
 
-                    Style st = (Style)rp.Styles.Lookup(id);
+                    Style st = rp.Styles.Lookup(id);
 
                     if (st != null) return writeStyles(st, "", dir);
                 }
@@ -831,7 +831,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             if (sCssClass != null)
             {
-                Style st = (Style)rp.Styles.Lookup(sCssClass);
+                Style st = rp.Styles.Lookup(sCssClass);
 
                 if (st != null) return writeStyles(st, "", dir);
             }

@@ -108,8 +108,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
         protected virtual void WriteTreeNodeCheckBox(Node node)
         {
-            bool checkable = HasCheckBox(node);
-            if ( checkable )
+            if ( HasCheckBox(node) )
             {
                 w("<input type=checkbox igchk='1' class='igt_align'");
                 w(_altText);
