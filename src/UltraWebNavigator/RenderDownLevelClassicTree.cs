@@ -153,24 +153,24 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		protected string WriteNodeImage(Node node, int level)
 		{
-			string s = "";
-			string g = null;
-			g = getLeafImage(node, level);
-			if (g == null || g.Length == 0 || g == "None")
-				return s;
+			string nodeString = "";
+			string img = null;
+			img = getLeafImage(node, level);
+			if (img == null || img.Length == 0 || img == "None")
+				return nodeString;
 
 			string sStyle = "";
 			if ( rp.Browser != "Nav4" )
 				sStyle = "style='margin-right:4px'";
-			s += "<img " +
+			nodeString += "<img " +
 				sStyle + " align='absmiddle' " + 
-				"src='" + resolveImage(g) + "'";
+				"src='" + resolveImage(img) + "'";
 
 			if ( node.Enabled )
-				s += " onclick=\"javascript:__doPostBack('" + rp.UniqueID + "','" + this.rp.Name + IDFromNode(node) + ":Clicked');\"";
+				nodeString += " onclick=\"javascript:__doPostBack('" + rp.UniqueID + "','" + this.rp.Name + IDFromNode(node) + ":Clicked');\"";
 
-			s += ">";
-			return s;
+			nodeString += ">";
+			return nodeString;
 		}
 		protected void WriteNodeStyles( Node node, int level )
 		{
@@ -198,8 +198,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				return "C0C0C0";
 			else if ( node.HasStyle && !node.Style.ForeColor.IsEmpty ) 
 				return tohex(node.Style.ForeColor.ToArgb());
-			else if ( !((System.Web.UI.WebControls.Style)rp.Style).ForeColor.IsEmpty )
-				return tohex(((System.Web.UI.WebControls.Style)rp.Style).ForeColor.ToArgb());
+			else if ( !rp.Style.ForeColor.IsEmpty )
+				return tohex(rp.Style.ForeColor.ToArgb());
 			else if ( !rp.RenderAnchors )
 				return "000000";
 			return "";
@@ -216,18 +216,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected void WriteLineLevelImage(Node node, int level)
 		{
 			ArrayList nodes = new ArrayList();
-			Node temp = node.Parent;
-			while (temp != null)
+			Node parentNode = node.Parent;
+			while (parentNode != null)
 			{
-				nodes.Add(temp);
-				temp = temp.Parent;
+				nodes.Add(parentNode);
+				parentNode = parentNode.Parent;
 			}
 			for (int i = nodes.Count - 1; i >= 0; i--)
 			{
-				temp = (Node) (nodes[i]);
+				parentNode = (Node) (nodes[i]);
 				w("<img " + 
 					" align='top' border='0' src='");
-				if (temp.NextNode != null)
+				if (parentNode.NextNode != null)
 					w(resolveImage("[ig_treeI.gif]"));
 				else
 					w(resolveImage("[ig_treeWhite.gif]"));

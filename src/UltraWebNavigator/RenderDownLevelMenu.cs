@@ -80,7 +80,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return string.Join("_", cNew);
 		}
 
-		private void RenderIsland( Items nodes, string name, int level)
+		private void RenderIsland( Items items, string name, int level)
 		{
 			w( newLine ); 
 			wl( name + " = [" );
@@ -88,17 +88,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				this.writeMenuProperties();
 			else
 				wl("[],");
-			for ( int i=0; i<nodes.Count; i++ )
+			for ( int i=0; i<items.Count; i++ )
 			{
-				Item node = nodes[i];
-				if ( !node.Hidden &&  !node.Separator )
+				Item item = items[i];
+				if ( !item.Hidden &&  !item.Separator )
 				{
 					w("[\"");
-					w(node.Text);
+					w(item.Text);
 					w("\",\"");
 
-					if ( node.TargetUrl != null && node.TargetUrl.Length > 0)
-						w(node.TargetUrl);
+					if ( item.TargetUrl != null && item.TargetUrl.Length > 0)
+						w(item.TargetUrl);
 					else
 						if (rp.FireMenuItemClickedEvent)
 					{
@@ -106,12 +106,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						w(rp.UniqueID);
 						w("', '");
 						//Param for postback
-						w(rp.Name + IDFromNode(node) + ":MenuClick");
+						w(rp.Name + IDFromNode(item) + ":MenuClick");
 						w("');");
 					}
 
 					w("\", 1,0,1]");
-					if (i != nodes.Count - 1)
+					if (i != items.Count - 1)
 						wl(",");
 					else
 						wl();
@@ -119,29 +119,28 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			wl("]");
 
-			for ( int i=0; i<nodes.Count; i++ )
+			for ( int i=0; i<items.Count; i++ )
 			{
-				if ( nodes[i].FirstItem != null )
+				if ( items[i].FirstItem != null )
 				{
-					Items node = nodes[i].Items;
-					string local_name = name + "_" + (i+1).ToString();
-					RenderIsland( node, local_name, level+1 );
+					Items childItems = items[i].Items;
+					string childName = name + "_" + (i+1).ToString();
+					RenderIsland( childItems, childName, level+1 );
 				}
 			}
 		}
 
 		private void writeMenuProperties()
 		{
-			Infragistics.WebUI.Shared.Style s = this.rp.Style;
+			Infragistics.WebUI.Shared.Style style = this.rp.Style;
 			w("[");
 
-			Unit nwid = s.Width;
 			double width;
-			if (nwid.IsEmpty )
+			if (style.Width.IsEmpty )
 				wl("150,\t\t// width");
 			else
 			{
-				width =( s.Width.Value);
+				width =( style.Width.Value);
 				if( this.rp.ProjectProps.ComponentTarget == ComponentTarget.HorizontalMenu )
 				{
 					width = width / this.rp.Items.Count;
@@ -153,7 +152,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			wl( rp.MenuProps.Left + ",\t\t// Left postition" );
 			wl( rp.MenuProps.Top + ",\t\t// Top position" );
-			if (!s.ForeColor.IsEmpty) 
+			if (!style.ForeColor.IsEmpty) 
 				wl("\"#"  + tohex(rp.Style.ForeColor.ToArgb()) +"\",\t// font_color");
 			else
 				wl( "\"black\",\t// font_color" );
@@ -172,7 +171,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			else
 				wl( "\"white\",\t// mouseover foreground color" );
-			if (!s.BackColor.IsEmpty) 
+			if (!style.BackColor.IsEmpty) 
 				wl("\"#"  + tohex(rp.Style.BackColor.ToArgb()) +"\",\t// background_color");
 			else
 				wl( "\"silver\",\t// background_color" );
@@ -188,7 +187,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			else
 				wl( "\"darkblue\",\t// mouseover background color" );
-			if (!s.BorderColor.IsEmpty)
+			if (!style.BorderColor.IsEmpty)
 			{
 				wl("\"#" + tohex(rp.Style.BorderColor.ToArgb()) + "\",\t// border_color");
 				wl("\"#" + tohex(rp.Style.BorderColor.ToArgb()) + "\",\t// separator_color");
