@@ -28,14 +28,14 @@ namespace Infragistics.Shared
 			HttpBrowserCapabilities browser = request.Browser;
 			string name = browser != null ? browser.Browser : "";
 
-			int i = userAgent.IndexOf("MSIE ");
-			if (i >= 0)
+			int msie = userAgent.IndexOf("MSIE ");
+			if (msie >= 0)
 			{
-				int end = i + 5;
+				int end = msie + 5;
 				while (end < userAgent.Length && char.IsDigit(userAgent[end]))
 					end++;
-				if (end > i + 5)
-					ieVersion = int.Parse(userAgent.Substring(i + 5, end - i - 5));
+				if (end > msie + 5)
+					ieVersion = int.Parse(userAgent.Substring(msie + 5, end - msie - 5));
 			}
 			else if (userAgent.IndexOf("Trident/") >= 0)
 				ieVersion = 11;

@@ -210,11 +210,11 @@ namespace Infragistics.WebUI.Shared
 				add(sb, "border-style", "solid", newLine);
 			if (!style.BorderWidth.IsEmpty) add(sb, "border-width", css(style.BorderWidth), newLine);
 
-			BorderDetails b = style.BorderDetails;
-			writeBorderSide(sb, "top", b.ColorTop, b.StyleTop, b.WidthTop, newLine);
-			writeBorderSide(sb, "right", b.ColorRight, b.StyleRight, b.WidthRight, newLine);
-			writeBorderSide(sb, "bottom", b.ColorBottom, b.StyleBottom, b.WidthBottom, newLine);
-			writeBorderSide(sb, "left", b.ColorLeft, b.StyleLeft, b.WidthLeft, newLine);
+			BorderDetails borders = style.BorderDetails;
+			writeBorderSide(sb, "top", borders.ColorTop, borders.StyleTop, borders.WidthTop, newLine);
+			writeBorderSide(sb, "right", borders.ColorRight, borders.StyleRight, borders.WidthRight, newLine);
+			writeBorderSide(sb, "bottom", borders.ColorBottom, borders.StyleBottom, borders.WidthBottom, newLine);
+			writeBorderSide(sb, "left", borders.ColorLeft, borders.StyleLeft, borders.WidthLeft, newLine);
 
 			if (!style.Width.IsEmpty) add(sb, "width", css(style.Width), newLine);
 			if (!style.Height.IsEmpty) add(sb, "height", css(style.Height), newLine);

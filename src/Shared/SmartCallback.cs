@@ -60,12 +60,12 @@ namespace Infragistics.WebUI.Shared
 		public string EmitResponse()
 		{
 			StringBuilder response = new StringBuilder();
-			foreach (Triplet child in registeredControls)
+			foreach (Triplet registration in registeredControls)
 			{
 				if (response.Length > 0)
 					response.Append('|');
-				response.Append("id=").Append(Encode(((Control)child.First).UniqueID));
-				response.Append("&html=").Append(Encode(child.Third == null ? "" : child.Third.ToString()));
+				response.Append("id=").Append(Encode(((Control)registration.First).UniqueID));
+				response.Append("&html=").Append(Encode(registration.Third == null ? "" : registration.Third.ToString()));
 			}
 			return response.ToString();
 		}

@@ -149,9 +149,9 @@ namespace Infragistics.WebUI.Shared
 		{
 			ViewState.SetDirty(true);
 			// the framework's own SetDirty (internal in .NET, public in Mono) also marks its set properties for saving
-			MethodInfo m = typeof(System.Web.UI.WebControls.Style).GetMethod("SetDirty", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-			if (m != null)
-				m.Invoke(this, null);
+			MethodInfo frameworkSetDirty = typeof(System.Web.UI.WebControls.Style).GetMethod("SetDirty", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+			if (frameworkSetDirty != null)
+				frameworkSetDirty.Invoke(this, null);
 		}
 
 		/// <summary>
