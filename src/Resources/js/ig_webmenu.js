@@ -280,11 +280,11 @@ function igmenu_arrows(m, s)
 // Keeps "<addr>:Chck=0|1<%;" for the item in the hidden field, replacing an earlier entry.
 function igmenu_state(m, it, on)
 {
-	var a = it.id.substr(m.n.length), e = m.f.value.split("<%;"), v = "", i;
-	for (i = 0; i < e.length; i++)
-		if (e[i] && e[i].split(":")[0] != a)
-			v += e[i] + "<%;";
-	m.f.value = v + a + ":Chck=" + (on ? 1 : 0) + "<%;";
+	var addr = it.id.substr(m.n.length), entries = m.f.value.split("<%;"), v = "", i;
+	for (i = 0; i < entries.length; i++)
+		if (entries[i] && entries[i].split(":")[0] != addr)
+			v += entries[i] + "<%;";
+	m.f.value = v + addr + ":Chck=" + (on ? 1 : 0) + "<%;";
 }
 
 // Click on an item: a check item toggles (ItemChecked, then :Check/:Uncheck when the server listens);
