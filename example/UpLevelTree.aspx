@@ -5,7 +5,7 @@
 	void Tree_NodeClicked(object sender, WebTreeNodeEventArgs e) { Show("NodeClicked", e.Node); }
 	void Tree_NodeExpanded(object sender, WebTreeNodeEventArgs e) { Show("NodeExpanded", e.Node); }
 	void Tree_NodeCollapsed(object sender, WebTreeNodeEventArgs e) { Show("NodeCollapsed", e.Node); }
-	void Tree_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { Show("NodeChecked", e.Node); }
+	void Tree_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { Show("NodeChecked " + e.OldChecked + "->" + e.Node.Checked, e.Node); }
 	void Tree_NodeSelectionChanged(object sender, WebTreeNodeEventArgs e) { Show("NodeSelectionChanged", e.Node); }
 	void Tree_NodeChanged(object sender, WebTreeNodeEventArgs e) { Show("NodeChanged", e.Node); }
 	void Tree_NodeDropped(object sender, WebTreeNodeDroppedEventArgs e) { Show("NodeDropped", e.Node); }
@@ -29,7 +29,7 @@
 client; a click on a node posts back (NodeClicked), dragging a node onto another too (NodeDropped); the other changes
 reach the server with the next postback. "Load on demand" gets its children by a smart callback.
 <a href="Default.aspx">Down-level tree</a></p>
-<ignav:UltraWebTree ID="UpTree" runat="server" BrowserTarget="UpLevel" CheckBoxes="true" Editable="true"
+<ignav:UltraWebTree ID="UpTree" runat="server" BrowserTarget="UpLevel" CheckBoxes="true" Editable="true" ToolTip="The kitchen garden's tree"
 	LoadOnDemand="ManualSmartCallbacks" AllowDrag="true" AllowDrop="true"
 	OnNodeClicked="Tree_NodeClicked" OnNodeExpanded="Tree_NodeExpanded" OnNodeCollapsed="Tree_NodeCollapsed"
 	OnNodeChecked="Tree_NodeChecked" OnNodeSelectionChanged="Tree_NodeSelectionChanged" OnNodeChanged="Tree_NodeChanged"

@@ -844,9 +844,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public int ReadXmlFile(string filename)
 		{
 			XmlTextReader xmlReader = new XmlTextReader(filename);
-			int count = this.ReadXmlText(xmlReader);
-			xmlReader.Close();
-			return count;
+			try
+			{
+				return this.ReadXmlText(xmlReader);
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
 
 
@@ -943,7 +948,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             get
             {
                 object val = ViewState["Idx"];
-                if (null != val) return true;
+                if (null != val) return (bool)val;
                 return false;
             }
 			set

@@ -324,9 +324,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     if (rp.TreeProps.SelectedNodeStyle.CssClass != null && rp.TreeProps.SelectedNodeStyle.CssClass.Length > 0)
                         rp.TreeProps.SelectedNodeClass += " " + rp.TreeProps.SelectedNodeStyle.CssClass;
                 }
-
-                if (rp.TreeProps.HoverNodeStyle.CssClass != null && rp.TreeProps.HoverNodeStyle.CssClass.Length > 0)
-                        rp.TreeProps.HoverNodeClass += " " + rp.TreeProps.HoverNodeStyle.CssClass;
             }
 
             allStyles += "\r\n-->\r\n</style>\r\n";
@@ -542,10 +539,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             if (image.IndexOf("~") != -1)
             {
-                if (rp.IsMenu() && rp.webMenu != null)
+                if (rp.IsMenu() && rp.webMenu != null && rp.webMenu.Page != null)
                     return rp.webMenu.Page.ResolveUrl(image);
                 else
-                if (rp.webTree != null)
+                if (rp.webTree != null && rp.webTree.Page != null)
                     return rp.webTree.Page.ResolveUrl(image);
             }
             else

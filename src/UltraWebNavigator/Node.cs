@@ -76,7 +76,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			get
 			{
-				UltraWebTree tree = (UltraWebTree)this._ownerLeafs.Control;
+				UltraWebTree tree = this._ownerLeafs != null ? (UltraWebTree)this._ownerLeafs.Control : null;
 				if ( tree != null )
 				{
 					if ( tree.SelectedNode == this )
@@ -91,14 +91,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			set
 			{
-				UltraWebTree tree = (UltraWebTree)this._ownerLeafs.Control;
+				UltraWebTree tree = this._ownerLeafs != null ? (UltraWebTree)this._ownerLeafs.Control : null;
 				if ( tree != null )
 				{
 					if ( value )
 					{
 						tree.SelectedNode = this;
 					}
-					else
+					else if ( tree.SelectedNode == this )
 					{
 						tree.SelectedNode = null;
 					}

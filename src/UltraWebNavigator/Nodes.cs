@@ -285,7 +285,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				if ( text == null ) 
 				{
-					if ( dataTag.Equals( currentNode.Tag ) )
+					if ( dataTag == null || dataTag.Equals( currentNode.Tag ) )
 						return currentNode;
 				}
 				else if ( compare( currentNode.Text, text, caseSensitive ) )

@@ -315,7 +315,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 return;
 			
             w( this.newLine );
-            iw("<div title='" + rp.owner.ToolTip + "' ");
+            iw("<div title='" + rp.owner.ToolTip.Replace("'","&#39") + "' ");
             w( "id='T_" + rp.Name + "' tabIndex=" + rp.webTree.TabIndex.ToString() );
             w( " clr2='true'");
             

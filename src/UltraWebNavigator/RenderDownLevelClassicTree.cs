@@ -183,9 +183,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			w( " size='2' ");
 			w( " style=\"" );
 			if ( fgcolor.Length > 0 )
-				w( "color:" + fgcolor + "; " );
+				w( "color:#" + fgcolor + "; " );
 			if ( bgcolor.Length > 0 )
-				w( "background-color:" + bgcolor + "; " );
+				w( "background-color:#" + bgcolor + "; " );
 			w( " display:inline;" );
 			w( "font-size:10pt;font-face:Times;text-decoration:none;cursor:default;overflow:hidden;\">" );
 		}

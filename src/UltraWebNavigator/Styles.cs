@@ -113,7 +113,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <returns></returns>
 		public void Remove(string key)
 		{
-			for (int i = 0; i < this.Count ; i++)
+			for (int i = this.Count - 1; i >= 0 ; i--)
 			{
 				Style style = (Style)List[i];
 				if ( style.CssClass == key )
@@ -140,7 +140,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// </summary>
 		/// <param name="styles"></param>
 		/// <param name="index"></param>
-		public void CopyTo( Styles[] styles, int index )
+		public void CopyTo( Style[] styles, int index )
 		{
 			List.CopyTo(styles, index );
 		}

@@ -147,7 +147,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     // use image of level or TreeProperties.LeafImage etc.
                     selectedImage = this.getLeafImage( node, level );
                 }
-                if ( selectedImage != null && selectedImage.Length > 0 )
+                if ( selectedImage != null && selectedImage.Length > 0 && selectedImage != "None" )
                 {
                     nodeString += "<img " + this._altText + "igimg='1' align='absmiddle' src='";
                     nodeString += resolveImage(selectedImage) + "'>" ;

@@ -1648,7 +1648,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				rp.FireNodeClickedEvent = true;
 				rp.FireNodeExpandedEvent = true;
 				rp.FireNodeCollapsedEvent = true;
-				rp.FireNodeCollapsedEvent = true;
+				rp.FireNodeSelectionChangedEvent = true;
 				rp.FireNodeCheckedEvent = true;  
 				rp.FireDemandLoadEvent = true;
 			}
@@ -1824,7 +1824,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			object bindingsState = ((IStateManager)DataBindings).SaveViewState();
 
 
-			if(baseState != null || rpState != null)
+			if(baseState != null || rpState != null || bindingsState != null)
 			{
 				object [] state = new object[3];
 				
@@ -1936,8 +1936,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				// Create an XmlTextReader for the file
 				XmlTextReader xmlReader = new XmlTextReader(tmpPath);
-				this.ReadXmlText(xmlReader, bReadData, bReadStyles);
-				xmlReader.Close();
+				try
+				{
+					this.ReadXmlText(xmlReader, bReadData, bReadStyles);
+				}
+				finally
+				{
+					xmlReader.Close();
+				}
 
 			}
 			catch (System.Exception ex)
@@ -2030,9 +2036,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			XmlTextWriter xmlWriter = new XmlTextWriter(System.IO.Path.Combine(subPath, fileName), System.Text.Encoding.UTF8);
 
-			WriteXmlText(xmlWriter, bWriteData, bWriteStyles);
-	
-			xmlWriter.Close();
+			try
+			{
+				WriteXmlText(xmlWriter, bWriteData, bWriteStyles);
+			}
+			finally
+			{
+				xmlWriter.Close();
+			}
 
 
 		}
@@ -2083,7 +2094,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (this.Page != null)
 				{
 					this.rp.Name = this.UniqueID.Replace(":","");
-					this.rp.Name = this.UniqueID.Replace("$","");
+					this.rp.Name = this.rp.Name.Replace("$","");
 				}
 				else
 					this.rp.Name = "Unknown";
@@ -2828,7 +2839,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							this.OnNodeChanged(currentNode, (string)otherOb);
 							break;
 						case EventType.CheckNode:
-							bool oldchecked = currentNode.Checked;
+							bool oldchecked = (bool)otherOb;
 							this.OnNodeChecked(currentNode, oldchecked);
 							break;
 						case EventType.DropNode:

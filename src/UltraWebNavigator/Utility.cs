@@ -193,7 +193,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				PropertyDescriptor pd = TypeDescriptor.GetProperties( currentObj ).Find( innerXmlNode.Name, ignoreCase );
 				if ( null != pd )
 				{
-					ProcessXmlData( webTree, innerXmlNode, pd.GetValue( currentObj ), eventList );
+					ProcessXmlData( webTree, innerXmlNode, pd.GetValue( currentObj ), ignoreCase, eventList );
 				}
 			}
 		}

@@ -77,6 +77,16 @@ namespace UltraWebNavigator.Tests
 		}
 
 		[Fact]
+		public void NodeReadingABrokenXmlFileThrowsAndLetsTheFileGo()
+		{
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "<Nodes><Node Text='A'></Nodes>");
+			Assert.Throws<XmlException>(() => new Node().ReadXmlFile(file));
+			File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void PresetSavedAndLoadedBackWithReset()
 		{
 			UltraWebTree tree = new UltraWebTree();

@@ -38,6 +38,28 @@ namespace UltraWebNavigator.Tests
 			Assert.Same(tree.Nodes[1].Nodes[1], tree.FindNext(first, "apple", false));
 			Assert.Same(tree.Nodes[1].Nodes[1], tree.Find("apple", true));
 			Assert.Null(tree.FindNext(tree.Nodes[1].Nodes[1], "apple", false));
+			Assert.Same(tree.Nodes[0], tree.Nodes.Search(null, null, null, false));
+		}
+
+		[Fact]
+		public void NodeOutsideATreeIsNeverSelected()
+		{
+			Node node = new Node();
+			node.Selected = true;
+			Assert.False(node.Selected);
+		}
+
+		[Fact]
+		public void StylesRemoveEveryStyleOfAClassAndCopyIntoAStyleArray()
+		{
+			UltraWebTree tree = new UltraWebTree();
+			tree.Styles.Add("Big", new Style());
+			tree.Styles.Add("Big", new Style());
+			Style small = tree.Styles.Add("Small", new Style());
+			tree.Styles.Remove("Big");
+			Style[] copy = new Style[1];
+			tree.Styles.CopyTo(copy, 0);
+			Assert.Same(small, copy[0]);
 		}
 
 		[Fact]

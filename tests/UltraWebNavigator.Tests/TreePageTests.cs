@@ -26,7 +26,7 @@ namespace UltraWebNavigator.Tests
 			PageClient page = new PageClient("Default.aspx").PostBack("Tree1", "Tree1_2_1:Clicked");
 			Assert.Equal("NodeClicked: Leek, selected: Leek", page.Message);
 			page.PostBack("Tree1", "Tree1_1:Expand");
-			Assert.Contains("<font color='FFFFFF' size='2'  style=\"color:FFFFFF; background-color:000088; ", page.Html);
+			Assert.Contains("<font color='FFFFFF' size='2'  style=\"color:#FFFFFF; background-color:#000088; ", page.Html);
 		}
 
 		[Fact]

@@ -10,6 +10,7 @@ const shown = (page, id) => page.evaluate((id) => document.getElementById(id).st
 test('expands and collapses on the client without a postback', async () => {
 	const page = await open();
 	await page.evaluate(() => { window.samePage = true; });
+	assert.strictEqual(await page.getAttribute('#T_UpTree', 'title'), "The kitchen garden's tree");
 	assert.strictEqual(await shown(page, 'M_UpTree_1'), false);
 	await page.click('#UpTree_1 img[imgType=exp]');
 	assert.strictEqual(await shown(page, 'M_UpTree_1'), true);
@@ -32,7 +33,7 @@ test('a checked box and an expanded node reach the server on the next postback',
 	await page.click('#UpTree_1_1 input[igchk]');
 	await Promise.all([page.waitForNavigation(), page.click('#Post')]);
 	const events = await page.textContent('#Events');
-	assert.match(events, /NodeChecked:Apple/);
+	assert.match(events, /NodeChecked False->True:Apple/);
 	assert.match(events, /NodeExpanded:Fruit/);
 	await page.close();
 });
