@@ -26,7 +26,7 @@
 		<ignav:Item Text="File"><Items><ignav:Item Text="Open" /><ignav:Item Text="Save" /><ignav:Item Text="Save as" />
 			<ignav:Item Text="Close" /><ignav:Item Text="Print" /><ignav:Item Text="Print preview" /><ignav:Item Text="Page setup" />
 			<ignav:Item Text="Properties" /><ignav:Item Text="Send to" /><ignav:Item Text="Exit" /></Items></ignav:Item>
-		<ignav:Item Text="Help"><Items><ignav:Item Text="About" /></Items></ignav:Item>
+		<ignav:Item Text="Help"><Items><ignav:Item Text='About "Navigator"' /></Items></ignav:Item>
 	</Items>
 </ignav:UltraWebMenu>
 

@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 ret += "igUrl=\"" + targetURL + "\"";
                 if (node.TargetFrame != null && node.TargetFrame.Length > 0)
                 {
-                    ret += "igFrame='" + node.TargetFrame + "'";
+                    ret += " igFrame='" + node.TargetFrame + "'";
                 }
 
             }

@@ -875,8 +875,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				}
 				else
 				{
-					// check if a checked image is defined in the control first
-					if (rp.CheckedImage == null ||rp.CheckedImage.Length == 0)
+					// check if an unchecked image is defined in the control first
+					if (rp.UncheckedImage == null ||rp.UncheckedImage.Length == 0)
 						return "<span igchkimg='1' style='float:left;font-family:Webdings'></span>";
 					sPath = rp.UncheckedImage;
 				}

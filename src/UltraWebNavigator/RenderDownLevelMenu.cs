@@ -94,7 +94,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if ( !item.Hidden &&  !item.Separator )
 				{
 					w("[\"");
-					w(item.Text);
+					if (item.Text != null)
+						w(item.Text.Replace("\\", "\\\\").Replace("\"", "\\\""));
 					w("\",\"");
 
 					if ( item.TargetUrl != null && item.TargetUrl.Length > 0)

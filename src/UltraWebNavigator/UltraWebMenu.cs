@@ -1960,13 +1960,15 @@ DefaultValue("")
 				string[] indexes = idOnly.Split('_');
 				int cnt = indexes.Length;
 				Items iterator = this.Items;
+				item = null;
 				for (int i = 1; i < cnt; i++)
 				{
 					string indexStr = indexes[i];
 					int index = System.Convert.ToInt16(indexStr);
 					item = iterator[index-1];
-					if(item != null)
-						iterator = item.Items;
+					if(item == null)
+						break;
+					iterator = item.Items;
 				}
 				if(item != null && type == "Chck")
 					item.Checked = isChecked;
@@ -2023,8 +2025,14 @@ DefaultValue("")
 			{
 				XmlTextReader xmlReader = new XmlTextReader(dataUrlString);
 				xmlReader.XmlResolver = null;
-				rtValue = ReadXmlText(xmlReader, bReadData, bReadStyles);
-				xmlReader.Close();
+				try
+				{
+					rtValue = ReadXmlText(xmlReader, bReadData, bReadStyles);
+				}
+				finally
+				{
+					xmlReader.Close();
+				}
 			}
 			catch(Exception e)
 			{
@@ -2449,7 +2457,7 @@ DefaultValue("")
 			object nodeState = ((IStateManager)rp).SaveViewState();
 
 			object dataBindingsState = ((IStateManager)this.DataBindings).SaveViewState();
-			if ((null != baseState) || (null != nodeState)) 
+			if ((null != baseState) || (null != nodeState) || (null != dataBindingsState)) 
 			{
 				object[] state = new object[3];
 				state[0] = baseState;

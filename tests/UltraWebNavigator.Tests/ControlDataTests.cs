@@ -109,6 +109,12 @@ namespace UltraWebNavigator.Tests
 			kept.HoverNodeStyle.BackColor = Color.Yellow;
 			kept.LoadPreset(new StringReader(saved.ToString()), false);
 			Assert.Equal(Color.Yellow, kept.HoverNodeStyle.BackColor);
+
+#pragma warning disable 618 // SetStylePresets: the older way to a preset, still public
+			UltraWebMenu silver = new UltraWebMenu();
+			silver.SetStylePresets(WebMenuStylePresets.WinXPSilver, true);
+			Assert.Equal(Color.FromArgb(199, 199, 202), silver.HoverItemStyle.BackColor);
+#pragma warning restore 618
 		}
 
 		[Fact]

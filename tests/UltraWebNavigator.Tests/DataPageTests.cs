@@ -44,6 +44,7 @@ namespace UltraWebNavigator.Tests
 			string arrays = PageClient.Get("HM_Arrays.js");
 			Assert.Contains("[\"Save\",\"javascript:__doPostBack('Menu1', 'Menu1_1_2:MenuClick');\"", arrays);
 			Assert.Contains("[\"Exit\",\"javascript:__doPostBack('Menu1', 'Menu1_1_10:MenuClick');\"", arrays);
+			Assert.Contains("[\"About \\\"Navigator\\\"\",", arrays);
 			Assert.Equal("MenuItemClicked: Save", page.PostBack("Menu1", "Menu1_1_2:MenuClick").Message);
 		}
 	}

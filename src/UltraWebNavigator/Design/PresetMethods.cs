@@ -346,7 +346,6 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design {
 			Style xpClass = rp.webMenu.HoverItemStyle;
 			xpClass.BackColor = Color.FromArgb(199,199,202);
 			xpClass.BorderWidth = Unit.Pixel(0);
-			xpClass.BackColor = System.Drawing.Color.FromArgb(193,210,238);
 			xpClass = (Style)rp.Styles.Lookup("TopHover");
 			xpClass.BackColor = System.Drawing.Color.FromArgb(199,199,202);
 			xpClass.BorderColor = System.Drawing.Color.FromArgb(169,171,181);
